@@ -1,0 +1,27 @@
+namespace ChartboostSDK{
+	/*
+	 * Enums
+	 */
+	public enum CBStatusBarBehavior {
+		Ignore = 0,
+		RespectButtons = 1,
+		Respect = 2,
+	}
+	/// <summary>
+	/// Values start at 1, so default(CBLevelType), which is 0, names no member.
+	/// </summary>
+	public enum CBLevelType {
+		HIGHEST_LEVEL_REACHED = 1,
+		CURRENT_AREA = 2,
+		CHARACTER_LEVEL = 3,
+		OTHER_SEQUENTIAL = 4,
+		OTHER_NONSEQUENTIAL = 5,
+	}
+
+	public enum CBClickError {
+		UriInvalid = 0,
+		UriUnrecognized = 1,
+		AgeGateFailure = 2,
+		Internal = 3,
+	}
+}

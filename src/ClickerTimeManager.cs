@@ -1,0 +1,56 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Spawns a short burst of dollar effects when simulated video earnings are claimed.
+/// </summary>
+public class ClickerTimeManager : MonoBehaviour
+{
+    [SerializeField]
+    private GameObject Dollar;
+    // Start is called before the first frame update
+    void Start()
+    {
+        System.DateTime dayTime = DateTime.Now;
+        int currentMinute = dayTime.Minute;
+    }
+
+    public void ClaimYoutubeEarnings()
+    {
+        UnicornEarnings unicorn = new UnicornEarnings();
+        // The total is overwritten with the video earning, not added to it, and this is a fresh
+        // instance each call.
+        unicorn.TotalEarning = unicorn.YoutubeEarning;
+        unicorn.resetYoutuebEaring();
+        GameObject.Find("YoutubeEarning").GetComponent<Text>().text  = "$" + unicorn.YoutubeEarning;
+        GameObject.Find("TotalEaringText").GetComponent<Text>().text = "$" + unicorn.TotalEarning;
+        StartCoroutine(InstantiateDollars());
+        GameObject.Find("YoutubeClaimButton").transform.GetChild(0).gameObject.SetActive(false);
+    }
+
+    /// <summary>
+    /// Ten copies spawn 0.15 s apart, about 1.5 s in all, each at the template's x and y with z
+    /// forced to 0.
+    /// </summary>
+    private IEnumerator InstantiateDollars()
+    {
+        yield return null;
+        for (int i=0; i < 10; i++)
+        {
+            GameObject Dollar1 = Instantiate(Dollar, new Vector3(Dollar.transform.position.x, Dollar.transform.position.y, 0), Quaternion.identity);
+            // Parenting under PanelUpper puts the copies in that panel's hierarchy.
+            Dollar1.transform.parent = GameObject.Find("PanelUpper").transform;
+            Dollar1.SetActive(true);
+            Debug.Log("Generating");
+            yield return new WaitForSeconds(0.15f);
+        }
+    }
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}

@@ -1,0 +1,28 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class FrogController : MonoBehaviour
+{
+    void Start()
+    {
+        SetDelayToPlayFrogAnim();
+    }
+
+    public void SetDelayToPlayFrogAnim()
+    {
+        float count = Random.Range(0.0f, 5.0f);
+        Debug.Log(count);
+        StartCoroutine(Co_SetDelayToPlayFrogAnim(count));
+       
+    }
+
+    IEnumerator Co_SetDelayToPlayFrogAnim(float timeToWait)
+    {
+        yield return new WaitForSeconds(timeToWait);
+        gameObject.GetComponent<Animator>().SetTrigger("frogAnim");
+        // Reschedules itself after every trigger, so the frog replays after each fresh random 0–5
+        // second wait.
+        SetDelayToPlayFrogAnim();
+    }
+}
