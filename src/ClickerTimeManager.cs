@@ -21,8 +21,8 @@ public class ClickerTimeManager : MonoBehaviour
     public void ClaimYoutubeEarnings()
     {
         UnicornEarnings unicorn = new UnicornEarnings();
-        // The total is overwritten with the video earning, not added to it, and this is a fresh
-        // instance each call.
+        // Setting the total adds the video earnings to it; the amounts live in PlayerPrefs, so a
+        // fresh instance each call sees them.
         unicorn.TotalEarning = unicorn.YoutubeEarning;
         unicorn.resetYoutuebEaring();
         GameObject.Find("YoutubeEarning").GetComponent<Text>().text  = "$" + unicorn.YoutubeEarning;
