@@ -573,8 +573,8 @@ public class fu_mob_ShopSceneManager : MonoBehaviour
     {
         Debug.Log(obj.name);
         // Three clicks on the cotton step its alpha through 0.3, 0.6 and 1 for the shape and 0.7,
-        // 0.3 and 0 for the loose cotton. The counter only grows in the else branch, so the first
-        // click both fades and counts the step.
+        // 0.3 and 0 for the loose cotton. The counter grows after every click, so each click moves
+        // on one step.
         if (clickCandyCount == 1)
         {
             currConeGameObj.transform.Find("CottonShape").GetComponent<SpriteRenderer>().DOColor(new Color(1f, 1f, 1f, 0.3f), 0.25f);
@@ -654,8 +654,7 @@ public class fu_mob_ShopSceneManager : MonoBehaviour
             currConeGameObj.transform.Find("CottonShape").transform.DOLocalRotate(new Vector3(0, 0, 0), 0.25f);
             DeliverCottonCandy();
         }
-        else
-            clickCandyCount++;
+        clickCandyCount++;
     }
 
     public void OnClickTrayMakeBareeto(GameObject obj)
