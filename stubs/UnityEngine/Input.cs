@@ -139,7 +139,7 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None, A, D, F, G, S, Space, Escape }
+    public enum KeyCode { A, D, F, G, S }
 
     public static class Input
     {
@@ -190,7 +190,6 @@ namespace UnityEngine
 
     public class Collider : Behaviour
     {
-        public bool isTrigger;
         public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
     }
 
@@ -206,14 +205,13 @@ namespace UnityEngine
 
     public class Collider2D : Behaviour
     {
-        public bool isTrigger;
         public Vector2 offset;
         public virtual Bounds bounds => new Bounds(transform.TransformPoint(offset), Vector3.zero);
     }
 
     public class BoxCollider2D : Collider2D
     {
-        public Vector2 size = Vector2.one;
+        public Vector2 size = new Vector2(1, 1);
         internal override void Added() { if (GetComponent<SpriteRenderer>()?.sprite is Sprite s) size = s.bounds.size; }
         public override Bounds bounds => new Bounds(transform.TransformPoint(offset), BoxCollider.Abs(Vector3.Scale(size, transform.lossyScale)));
     }
@@ -241,7 +239,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public Vector3 point;
-        public float distance;
         public Transform transform => collider != null ? collider.transform : null;
     }
 
@@ -279,7 +276,7 @@ namespace UnityEngine
                     near = Math.Max(near, Math.Min(t1, t2));
                     far = Math.Min(far, Math.Max(t1, t2));
                 }
-                if (near <= far && near <= best) { best = near; hit = new RaycastHit { collider = box, distance = near, point = ray.origin + ray.direction * near }; }
+                if (near <= far && near <= best) { best = near; hit = new RaycastHit { collider = box, point = ray.origin + ray.direction * near }; }
             }
             return hit.collider != null;
         }

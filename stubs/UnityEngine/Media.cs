@@ -8,7 +8,7 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
+    public enum TextureFormat { RGB24 = 3 }
 
     public class Texture : Object
     {
@@ -22,12 +22,6 @@ namespace UnityEngine
         public Texture2D(int width, int height) { Resize(width, height); }
         public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
         void Resize(int w, int h) { width = w; height = h; rgba = new byte[w * h * 4]; }
-
-        public Color32 GetPixel32(int x, int y)
-        {
-            int i = (y * width + x) * 4;
-            return new Color32(rgba[i], rgba[i + 1], rgba[i + 2], rgba[i + 3]);
-        }
 
         /// <summary>Copies a block of the screen, which the plain renderer leaves black.</summary>
         public void ReadPixels(Rect source, int destX, int destY)
