@@ -60,6 +60,14 @@ public abstract class EngineTest : IDisposable
         return s;
     }
 
+    /// <summary>The LoadingCanvas prefab for Resources.Load: a FadeScreen over a clear image.</summary>
+    protected static void AddLoadingCanvas()
+    {
+        var canvas = Make("LoadingCanvas", null, typeof(FadeScreen));
+        Add<UnityEngine.UI.Image>("Fade", canvas.transform).color = Color.clear;
+        Engine.AddResource("LoadingCanvas", canvas);
+    }
+
     /// <summary>The screen position of a world point under the main camera.</summary>
     protected static Vector2 Screen(Vector3 world)
     {

@@ -67,9 +67,7 @@ public class StreetTests : EngineTest
             var b = Make("BtnGirlfriend", null, typeof(Image), typeof(Button));
             b.transform.position = GfButton;
             b.GetComponent<Button>().onClick.AddListener(sm.GirlfirendsStatus);
-            var loading = Make("LoadingCanvas", null, typeof(FadeScreen));
-            Add<Image>("Fade", loading.transform).color = Color.clear;
-            Engine.AddResource("LoadingCanvas", loading);
+            AddLoadingCanvas();
         });
         foreach (var s in new[] { "RestaurantScene", "YoutuebeInterface 1", "Happily Married Scene 0", "Academy" }) Engine.AddScene(s, () => { });
     }

@@ -78,9 +78,7 @@ public class VideoTests : EngineTest
         Load(() =>
         {
             MakeCamera();
-            var canvas = Make("LoadingCanvas", null, typeof(FadeScreen));
-            Add<Image>("Fade", canvas.transform).color = new Color(0, 0, 0, 0);
-            Engine.AddResource("LoadingCanvas", canvas);
+            AddLoadingCanvas();
             unicorn = Make("Unicorn", null, typeof(Animator), typeof(FatUnicornAnimManager)).GetComponent<Animator>();
             Add<AudioSource>("thank you");
             Add<SpriteRenderer>("HandIndicator");
