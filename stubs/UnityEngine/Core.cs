@@ -106,7 +106,7 @@ namespace UnityEngine
             if (name.Contains('/'))
             {
                 var parts = name.Trim('/').Split('/');
-                foreach (var root in Engine.Live().Where(g => g.transform.parent == null && g.name == parts[0]))
+                foreach (var root in Engine.roots.Where(g => g.activeInHierarchy && g.name == parts[0]))
                 {
                     Transform t = root.transform;
                     for (int i = 1; i < parts.Length && t != null; i++)

@@ -107,7 +107,6 @@ namespace UnityEngine
         /// <summary>Moves bodies one step and sends OnTriggerEnter2D to colliders that start to overlap.</summary>
         static void Simulate(float dt)
         {
-            dt *= Time.timeScale;
             foreach (var g in Live().ToList())
             {
                 foreach (var body in g.components.OfType<Rigidbody>())
