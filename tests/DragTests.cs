@@ -139,11 +139,11 @@ public class DragTests : EngineTest
         Assert.Equal(12, GameManager.Instance.Bunty_Val);
         Ui(300, 1500); Ui(300, 1200);
         cake = Clone("07Cake");
-        Move(new Vector3(0, 3)); Release(new Vector3(0, 3)); Engine.Run(0.25f);
+        Move(new Vector3(0, 3)); Release(new Vector3(0, 3)); Engine.Run(0.5f);
         Assert.True(cake != null && cake.transform.position.y < 2.9f);
-        Assert.InRange(cake.transform.localEulerAngles.z, 90, 270);
+        Assert.Equal(129600, cake.transform.localEulerAngles.z, 0.5f);
         Assert.True(fall.isPlaying);
-        Engine.Run(1.3f);
+        Engine.Run(1.05f);
         Assert.True(cake == null);
         Assert.Equal(7, GameManager.Instance.Part_Val);
         NoExceptions();

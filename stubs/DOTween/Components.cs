@@ -73,10 +73,10 @@ public class iTween
         return table;
     }
 
-    /// <summary>Turns the object's local z angle by "z" degrees over "time" seconds, linearly for EaseType.linear.</summary>
+    /// <summary>Turns the object's local z angle by "z" whole turns (z x 360 degrees) over "time" seconds, linearly for EaseType.linear.</summary>
     public static void RotateBy(GameObject target, Hashtable args)
     {
-        target.transform.DOLocalRotate(new Vector3(0, 0, Convert.ToSingle(args["z"])), Convert.ToSingle(args["time"]), RotateMode.LocalAxisAdd)
+        target.transform.DOLocalRotate(new Vector3(0, 0, Convert.ToSingle(args["z"]) * 360), Convert.ToSingle(args["time"]), RotateMode.LocalAxisAdd)
             .SetEase(args["easetype"] is EaseType.linear ? Ease.Linear : Ease.OutQuad);
     }
 }
