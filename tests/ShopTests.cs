@@ -114,9 +114,14 @@ public class ShopTests : EngineTest
         MakeCotton(cones[0], true);
         var cone = F("Cone(Clone)");
         Click(cone); Engine.Run(0.4f);
-        Assert.NotEqual(shop.starCottonCandies[1], R(cone, "Cotton").sprite);
+        Assert.Equal(0.3f, R(cone, "CottonShape").color.a, 3);
         Click(cone); Engine.Run(0.4f);
+        Assert.Equal(0.6f, R(cone, "CottonShape").color.a, 3);
+        Assert.True(R(cone, "Stick").enabled);
+        Assert.NotEqual(shop.starCottonCandies[1], R(cone, "Cotton").sprite);
+        Click(cone); Engine.Run(0.5f);
         Assert.Equal(shop.starCottonCandies[1], R(cone, "Cotton").sprite);
+        Assert.True(new Vector3(1.32f, -1.4f) == cone.transform.position);
         Assert.Equal(1f, R(cone, "CottonShape").color.a, 3);
         Assert.False(R(cone, "Stick").enabled);
         Drag(cone, new Vector3(-1.5f, -2.5f));
@@ -125,7 +130,7 @@ public class ShopTests : EngineTest
 
         var ordered = R(F("CandyHint(Clone)"), "Cones").sprite;
         MakeCotton(cones.First(c => c.GetComponentInChildren<SpriteRenderer>().sprite != ordered), true);
-        for (int i = 0; i < 2; i++) { Click(F("Cone(Clone)")); Engine.Run(0.3f); }
+        for (int i = 0; i < 3; i++) { Click(F("Cone(Clone)")); Engine.Run(0.5f); }
         Drag(F("Cone(Clone)"), new Vector3(-1.5f, -2.5f));
         Assert.Equal("try again", F("TextMeshPro Text").GetComponent<TextMeshProUGUI>().text);
         NoExceptions();

@@ -65,8 +65,8 @@ namespace UnityEngine
             else if (Input.GetMouseButton(0)) Notify(pressed, "OnMouseDrag");
             if (Input.GetMouseButtonUp(0))
             {
-                Notify(pressed, "OnMouseUp");
                 if (pressed != null && FrontCollider(at) == pressed) Notify(pressed, "OnMouseUpAsButton");
+                Notify(pressed, "OnMouseUp");
                 var ui = FrontGraphic(at);
                 var button = pressedButton;
                 if (button != null && button.isActiveAndEnabled && button.interactable && ui != null && Up(ui).Contains(button.gameObject))
