@@ -43,6 +43,8 @@ public class StreetTests : EngineTest
             container.enabled = false;
             var parent = Make("Parent", container.transform, typeof(RectTransform));
             parent.transform.localPosition = new Vector3(-1, 0);
+            container.content = parent.GetComponent<RectTransform>();
+            container.content.sizeDelta = new Vector2(container.GetComponent<RectTransform>().sizeDelta.x + 3535, 100);
             Tween(parent, "StopNum1"); Tween(parent, "StopNum2");
             Make("BtnCottonCandyShopNoEducation");
             Add<Image>("cart").color = Color.clear;
@@ -56,7 +58,7 @@ public class StreetTests : EngineTest
             Add<Text>("TotalEaringText");
             foreach (var n in Voices.Concat(new[] { "oooooo", "Amazing", "whisteling", "walkingSound", "ImageFrog" })) Add<AudioSource>(n);
             Add<ParticleSystem>("WhistlesParticles");
-            Add<Scrollbar>("SelectionScrollbar").value = 0.5f;
+            container.horizontalScrollbar = Add<Scrollbar>("SelectionScrollbar");
             Make("Image (1)xcar"); Make("Image (2)xHouse");
             Engine.SetField(sm, "Car", Make("Car", null, typeof(Image)));
             Engine.SetField(sm, "UnlockCarImage", MakeSprite("unlocked"));
@@ -88,6 +90,7 @@ public class StreetTests : EngineTest
         for (int stop = 0; stop < 4; stop++)
         {
             Street(stop);
+            Assert.Equal(stop == 3 ? 1 : 0, C<Scrollbar>("SelectionScrollbar").value);
             Engine.Run(1.1f);
             Assert.Equal(x[stop], GameObject.Find("Parent").transform.localPosition.x, 2);
             Assert.Equal(stop == 1 ? -100 : stop == 2 ? -1 : 0, unicorn.transform.position.x, 2);
@@ -98,6 +101,9 @@ public class StreetTests : EngineTest
             Assert.Equal(stop == 3, C<ScrollRect>("Container").enabled);
             Assert.Equal(stop == 3, sm.btnForward.activeSelf && sm.btnRewind.activeSelf);
         }
+        sm.OnClickGoRewind(); Engine.Run(0.5f);
+        Assert.Equal(-3535 + 3535 * 30 / 700f, GameObject.Find("Parent").transform.localPosition.x, 1);
+        Assert.True(unicorn.GetComponent<Animator>().enabled);
         NoExceptions();
     }
 
@@ -113,17 +119,19 @@ public class StreetTests : EngineTest
         Assert.True(sm.btnForward.activeSelf && C<ScrollRect>("Container").enabled);
 
         var bar = C<Scrollbar>("SelectionScrollbar");
+        var street = GameObject.Find("Parent").transform;
         var walk = unicorn.GetComponent<Animator>();
         var steps = C<AudioSource>("walkingSound");
-        sm.OnClickGoForward(); Engine.Run(0.5f);
-        Assert.Equal(0.5f + 30 / 700f, bar.value, 4);
+        Assert.Equal(1 / 3535f, bar.value, 6);
+        sm.OnClickGoForward(); Engine.Run(2);
+        Assert.Equal(-1 - 3535 * 120 / 700f, street.localPosition.x, 1);
         Assert.Equal(1, unicorn.transform.localScale.x, 3);
         Assert.True(walk.enabled && steps.isPlaying);
         sm.OnUpStopForwardOrRewind(); Engine.Run(0.5f);
-        Assert.Equal(0.5f + 30 / 700f, bar.value, 4);
+        Assert.Equal(-1 - 3535 * 120 / 700f, street.localPosition.x, 1);
         Assert.False(walk.enabled || steps.isPlaying);
         sm.OnClickGoRewind(); Engine.Run(0.5f);
-        Assert.Equal(0.5f, bar.value, 4);
+        Assert.Equal(-1 - 3535 * 90 / 700f, street.localPosition.x, 1);
         Assert.Equal(-1, unicorn.transform.localScale.x, 3);
         Assert.True(walk.enabled && steps.isPlaying);
         sm.OnUpStopForwardOrRewind();

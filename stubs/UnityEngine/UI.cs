@@ -56,8 +56,37 @@ namespace UnityEngine.UI
 
     public class InputField : Selectable { public string text = ""; }
 
+    /// <summary>
+    /// A horizontal scroll view: while enabled, a change of the scrollbar's value moves the content and a move
+    /// of the content sets the scrollbar, value 0 at x 0 and 1 at x -(content width - view width).
+    /// </summary>
     [RequireComponent(typeof(RectTransform))]
-    public class ScrollRect : Behaviour { }
+    public class ScrollRect : MonoBehaviour
+    {
+        public RectTransform content;
+        public Scrollbar horizontalScrollbar;
+        float seenValue, seenX;
+
+        float Range => content.sizeDelta.x - GetComponent<RectTransform>().sizeDelta.x;
+
+        void OnEnable()
+        {
+            if (content == null || horizontalScrollbar == null) return;
+            horizontalScrollbar.value = -content.anchoredPosition.x / Range;
+            Seen();
+        }
+
+        void LateUpdate()
+        {
+            if (content == null || horizontalScrollbar == null) return;
+            if (horizontalScrollbar.value != seenValue)
+                content.anchoredPosition = new Vector2(-horizontalScrollbar.value * Range, content.anchoredPosition.y);
+            else if (content.anchoredPosition.x != seenX) horizontalScrollbar.value = -content.anchoredPosition.x / Range;
+            Seen();
+        }
+
+        void Seen() { seenValue = horizontalScrollbar.value; seenX = content.anchoredPosition.x; }
+    }
 }
 
 namespace TMPro
