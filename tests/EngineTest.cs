@@ -79,6 +79,7 @@ public abstract class EngineTest : IDisposable
     protected static void Move(Vector3 world) { Engine.Pointer(Screen(world), true); Engine.Frame(); }
     protected static void Release(Vector3 world) { Engine.Pointer(Screen(world), false); Engine.Frame(); }
 
+    protected static string SceneName => SceneManager.GetActiveScene().name;
     protected static bool Logged(string text) => Engine.log.Any(l => l.Contains(text));
     protected static void NoExceptions() => Assert.DoesNotContain(Engine.log, l => l.StartsWith("Exception"));
 }

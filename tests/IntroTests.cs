@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -25,10 +24,10 @@ public class IntroTests : EngineTest
         });
         Engine.AddScene("RestaurantScene", () => { });
         var shown = new List<(string line, float at)>();
-        while (SceneManager.GetActiveScene().name == "Test" && Time.time < 25)
+        while (SceneName == "Test" && Time.time < 25)
         {
             Engine.Frame();
-            if (SceneManager.GetActiveScene().name != "Test") break;
+            if (SceneName != "Test") break;
             if (text.gameObject.activeInHierarchy && (shown.Count == 0 || shown[^1].line != text.text)) shown.Add((text.text, Time.time));
             if (Time.time > 14.9f && Time.time < 14.98f) Assert.Equal(1f, shutter.transform.localScale.y, 2);
         }
@@ -38,7 +37,7 @@ public class IntroTests : EngineTest
         Assert.Equal(new[] { "idleAnim", "wavingAnim", "wavingAnim", "wavingAnim", "yeahAnim" }, animator.triggers);
         Assert.Equal(0f, shutter.transform.localScale.y, 3);
         Assert.Equal(1f, fade.color.a, 3);
-        Assert.Equal("RestaurantScene", SceneManager.GetActiveScene().name);
+        Assert.Equal("RestaurantScene", SceneName);
         Assert.InRange(Time.time, 19.4f, 19.7f);
         NoExceptions();
     }

@@ -1,7 +1,6 @@
 using System.Linq;
 using DG.Tweening;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -82,7 +81,7 @@ public class KitchenTests : EngineTest
         Assert.Equal(4f, next.transform.position.x, 3);
         Click(V(4, 0));
         Assert.False(timer.isPlaying);
-        Assert.Equal("Sc07-CupcakeTopping", SceneManager.GetActiveScene().name);
+        Assert.Equal("Sc07-CupcakeTopping", SceneName);
         NoExceptions();
     }
 
@@ -216,9 +215,9 @@ public class KitchenTests : EngineTest
         Assert.Equal(0f, button.transform.position.x, 3);
         fry.SendMessage("NextScene");
         Engine.Run(0.45f);
-        Assert.Equal("Test", SceneManager.GetActiveScene().name);
+        Assert.Equal("Test", SceneName);
         Engine.Run(0.1f);
-        Assert.Equal("Sc04-DonutTopping", SceneManager.GetActiveScene().name);
+        Assert.Equal("Sc04-DonutTopping", SceneName);
         NoExceptions();
     }
 

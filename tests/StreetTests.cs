@@ -13,7 +13,6 @@ public class StreetTests : EngineTest
     GameObject unicorn, carCallout, houseCallout, gf;
 
     static T C<T>(string name) => GameObject.Find(name).GetComponent<T>();
-    static string Scene => SceneManager.GetActiveScene().name;
     static void Tween(GameObject g, string id)
     {
         var a = g.AddComponent<DOTweenAnimation>();
@@ -159,9 +158,9 @@ public class StreetTests : EngineTest
         PlayerPrefs.SetInt("count_click", 4);
         sm.OnClickLoadScene("Academy");
         Assert.Equal(0, PlayerPrefs.GetInt("count_click"));
-        Assert.Equal("Street", Scene);
+        Assert.Equal("Street", SceneName);
         Engine.Run(0.15f);
-        Assert.Equal("Academy", Scene);
+        Assert.Equal("Academy", SceneName);
         NoExceptions();
     }
 
@@ -175,9 +174,9 @@ public class StreetTests : EngineTest
         Assert.Equal(1, fade.color.a, 3);
         Engine.Run(0.95f);
         Assert.InRange(fade.color.a, 0.01f, 0.99f);
-        Assert.Equal("Street", Scene);
+        Assert.Equal("Street", SceneName);
         Engine.Run(0.15f);
-        Assert.Equal("RestaurantScene", Scene);
+        Assert.Equal("RestaurantScene", SceneName);
         Assert.Equal(2, Engine.log.Count(l => l == "Admob interstitial is not loaded"));
 
         PlayerPrefs.SetInt("TotalEarning", 30);
@@ -187,7 +186,7 @@ public class StreetTests : EngineTest
         Assert.Equal("$30", total.text);
         sm.ClaimYoutubeEarnings();
         Assert.Equal("$42", total.text);
-        Assert.Equal("YoutuebeInterface 1", Scene);
+        Assert.Equal("YoutuebeInterface 1", SceneName);
         NoExceptions();
     }
 
@@ -213,7 +212,7 @@ public class StreetTests : EngineTest
         Assert.Null(GameObject.Find("House"));
         Assert.False(gf.transform.GetChild(1).gameObject.activeSelf);
         Tap(GfButton);
-        Assert.Equal("Street", Scene);
+        Assert.Equal("Street", SceneName);
 
         PlayerPrefs.SetInt("demand1", 2);
         Street();
@@ -222,7 +221,7 @@ public class StreetTests : EngineTest
         Assert.Equal("Congratulations you purchased the Car", carCallout.GetComponentInChildren<Text>().text);
         Assert.Equal("unlocked", C<Image>("Car").sprite.name);
         Tap(GfButton);
-        Assert.Equal("Happily Married Scene 0", Scene);
+        Assert.Equal("Happily Married Scene 0", SceneName);
         NoExceptions();
     }
 }

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading;
 using TMPro;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -16,7 +15,6 @@ public class VideoTests : EngineTest
 
     static string Shot(int n) => Application.persistentDataPath + "/GalleryScreenshot_" + n + ".png";
     static void Png(int n, int width) => File.WriteAllBytes(Shot(n), new Texture2D(width, 2).EncodeToPNG());
-    static string SceneName => SceneManager.GetActiveScene().name;
 
     void Studio()
     {
