@@ -29,7 +29,7 @@ public class CreateEatingMasks : MonoBehaviour
 
     void Update()
     {
-        // isLevelCompleted is never set here, so input is handled for the life of the component.
+        // isLevelCompleted is set by MaskingCompleted, so input stops once the total is reached.
         if (!isLevelCompleted)
         {
             if (type == Type.Eating)
@@ -57,8 +57,7 @@ public class CreateEatingMasks : MonoBehaviour
                                 maskingCount++;
                                 Debug.Log(maskingCount);
                                 d1.transform.SetParent(maskParent.transform);
-                                // Equality rather than >= means completion fires once per cycle;
-                                // the counter is reset to zero in MaskingCompleted.
+                                // Completion fires once; MaskingCompleted then stops all input.
                                 if (maskingCount == totalMask)
                                 {
                                     Debug.Log("Masking Complted");
@@ -156,12 +155,13 @@ public class CreateEatingMasks : MonoBehaviour
     }
 
     /// <summary>
-    /// Resets the count so another round of totalMask masks can complete again, then notifies the
-    /// next tool by message name.
+    /// Resets the count and marks the level completed, so no more masks are stamped, then notifies
+    /// the next tool by message name.
     /// </summary>
     public void MaskingCompleted()
     {
         maskingCount = 0;
+        isLevelCompleted = true;
         if (nextTool != null)
         {
             nextTool.SendMessage(nextToolEvent);

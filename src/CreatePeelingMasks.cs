@@ -25,13 +25,13 @@ public class CreatePeelingMasks : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs every frame with no completion flag, so masking can continue after completion.
+    /// Peeling stamps only until the level is completed; ResetPeeling starts it over.
     /// </summary>
     void Update()
     {
         if (type == Type.Peeling)
         {
-            if (Input.GetMouseButton(0))
+            if (Input.GetMouseButton(0) && !isLevelCompleted)
             {
                 var tempMousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
                 currentMousePosition = tempMousePosition;
@@ -139,6 +139,7 @@ public class CreatePeelingMasks : MonoBehaviour
         // Stops the looping peel sound before handing over, since the button may still be held.
         SoundManager.instance.StopPlaySingle();
         maskingCount = 0;
+        isLevelCompleted = true;
         if (nextTool != null)
         {
             nextTool.SendMessage(nextToolEvent);
@@ -146,11 +147,12 @@ public class CreatePeelingMasks : MonoBehaviour
     }
 
     /// <summary>
-    /// Clears all placed masks and the count so peeling can start over.
+    /// Clears all placed masks, the count and the completion so peeling can start over.
     /// </summary>
     public void ResetPeeling()
     {
         maskingCount = 0;
+        isLevelCompleted = false;
         for (int i = 0; i < maskParent.transform.childCount; i++)
         {
             // Destroy is deferred to the end of the frame, so childCount stays fixed and indexing

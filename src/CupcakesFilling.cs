@@ -17,8 +17,7 @@ public class CupcakesFilling : MonoBehaviour
         // The grow tween calls CompleteFillCupcake when it ends.
         GameObject.Find("Before-Bake").transform.DOScale(new Vector3(1,1,1), 2.0f).OnComplete(CompleteFillCupcake);
 
-        // If the mould is already nearly full size, the finish runs now as well as at the tween's
-        // end, so it can run twice.
+        // If the mould is already nearly full size, the finish runs now and kills the grow tweens.
         if (GameObject.Find("Before-Bake").transform.localScale.y > 0.95f)
         {
             CompleteFillCupcake();
@@ -27,6 +26,8 @@ public class CupcakesFilling : MonoBehaviour
 
     private void CompleteFillCupcake()
     {
+        // Kills the other grow tweens, started on earlier drag frames, so the finish runs once.
+        GameObject.Find("Before-Bake").transform.DOKill();
         // Removing the drag component stops the piping bag from being dragged once filling is
         // done.
         Destroy(GameObject.Find("Piping-Brown").GetComponent<HBXXXDrag>());

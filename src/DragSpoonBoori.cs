@@ -26,9 +26,10 @@ public class DragSpoonBoori : MonoBehaviour
         // ZCorrection sets the depth from the camera, so with a perspective camera it changes
         // where the pointer lands in world space.
         mousePos = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,ZCorrection));
-        gameObject.transform.position = mousePos;
         if(isDrag)
-        {  if(gameObject.transform.position.x>areaBL.transform.position.x)
+        {  // Once the spoon has snapped into its tool-up pose, the pointer no longer moves it.
+           gameObject.transform.position = mousePos;
+           if(gameObject.transform.position.x>areaBL.transform.position.x)
             {
           if(gameObject.transform.position.y>areaBL.transform.position.y)
             {

@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Each topping handler adds toppings only while the pointer is over the world region x 3.6..5, y
-/// -2..4; presses outside it still count, play the click and hide the cursor.
+/// -2..4; presses outside it play the click and hide the cursor but are not counted.
 /// </summary>
 [RequireComponent(typeof(BoxCollider))]
 public class EatScript : MonoBehaviour
@@ -61,9 +61,6 @@ public class EatScript : MonoBehaviour
         {
             GameObject.Find("Click2").GetComponent<AudioSource>().Play();
         }
-        // Counts every press, even ones outside the region, so the completion check below can be
-        // reached or skipped by presses that added no topping.
-        topCount++;
         // screenPoint is never assigned, so its z is 0 and the point is unprojected at the
         // camera's own depth.
         offset = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,screenPoint.z));
@@ -93,8 +90,8 @@ public class EatScript : MonoBehaviour
                     GameObject.Find("Click2").GetComponent<AudioSource>().Play();
                 }
 
-                // Fires only when topCount equals exactly 3, so the step advances once, on the
-                // third counted press.
+                // Only placed toppings count, so the step advances once, on the third of this set.
+                topCount++;
                 if (topCount == 3)
                 {
                     // A DonutTopping object selects the donut flow; otherwise BGScoopIce selects
@@ -134,9 +131,6 @@ public class EatScript : MonoBehaviour
         {
             GameObject.Find("Click1").GetComponent<AudioSource>().Play();
         }
-        // Increments topCount, shared with the first set, so its presses also move the first set
-        // toward its count of 3.
-        topCount++;
         offset = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z));
         if (offset.x < 5 && offset.x > 3.6f && offset.y < 4 && offset.y > -2)
         {
@@ -162,8 +156,8 @@ public class EatScript : MonoBehaviour
                     GameObject.Find("Click2").GetComponent<AudioSource>().Play();
                 }
 
-                // topCount2 is checked before it is incremented, so this fires on the fourth
-                // topping placed from this set, not the third.
+                // Counted apart from the first set, so this fires on the third topping of this set.
+                topCount2++;
                 if (topCount2 == 3)
                 {
                     if(GameObject.Find("DonutTopping"))
@@ -178,8 +172,6 @@ public class EatScript : MonoBehaviour
                     }
 
                 }
-
-                topCount2++;
 
                 GameObject.Find("StarsParticles").GetComponent<ParticleSystem>().Play();
 

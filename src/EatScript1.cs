@@ -61,6 +61,7 @@ public class EatScript1: MonoBehaviour
 
 
         Debug.Log("Mouse Up");
-
+        if (ActionUpEvent != null)
+            ActionUpEvent();
     }
 }

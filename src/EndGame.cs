@@ -15,11 +15,12 @@ public class EndGame : MonoBehaviour
     }
     IEnumerator Start()
     {
-        // The obstacle stays still for two seconds before Update starts pushing it.
+        // The obstacle stays still for two seconds before FixedUpdate starts pushing it.
         yield return new WaitForSeconds(2);
         Move = true;
     }
-    private void Update()
+    // Forces go in the physics step, so the push does not depend on the frame rate.
+    private void FixedUpdate()
     {
         if (Move == true)
         {

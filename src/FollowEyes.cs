@@ -6,10 +6,10 @@ public class FollowEyes : MonoBehaviour
     void Update()
     {
         //Find the Target's position
-        Vector2 Target_pos = Camera.main.WorldToViewportPoint(transform.position);
+        Vector2 Target_pos = Camera.main.WorldToScreenPoint(transform.position);
 
-        // Both points are in viewport space, so the angle ignores screen pixel size.
-        Vector2 mouse_pos = Camera.main.ScreenToViewportPoint(Input.mousePosition);
+        // Both points are in screen pixels, so the angle holds on a screen of any shape.
+        Vector2 mouse_pos = Input.mousePosition;
         float angle = AngleBetweenTwoPoints(mouse_pos, Target_pos);
         transform.rotation = Quaternion.Euler(new Vector3(0f, 0f, angle));
     }

@@ -112,9 +112,8 @@ public class HB_Drag_Item : MonoBehaviour , IPointerDownHandler
                     }
                 }
 
-                // The check passes for any upward move shorter than a quarter of the height, so
-                // even a tiny upward nudge spawns when up is set.
-                if ((up) && currentSwip.y < Screen.height / 4 )
+                // An up swipe must travel more than a quarter of the screen height.
+                if ((up) && currentSwip.y > Screen.height / 4 )
                 {
 
                     currentSwip.Normalize();
@@ -133,9 +132,9 @@ public class HB_Drag_Item : MonoBehaviour , IPointerDownHandler
                     }
                 }
 
-                // Compares the vertical delta with a width quarter; the direction test then
-                // requires a mostly leftward unit vector with |y| below 0.5.
-                if ((left) && currentSwip.y < Screen.width / 4)
+                // A left swipe must travel more than a quarter of the screen width; the direction
+                // test then requires a mostly leftward unit vector with |y| below 0.5.
+                if ((left) && currentSwip.x < Screen.width / 4 * -1)
                 {
                     currentSwip.Normalize();
                     if (currentSwip.x < 0 && currentSwip.y > -0.5f && currentSwip.y < 0.5f)
@@ -156,9 +155,8 @@ public class HB_Drag_Item : MonoBehaviour , IPointerDownHandler
 
 
 
-                // Needs the pointer to have moved more than a quarter of the screen width downward
-                // before a rightward direction is tested.
-                if ((right) && currentSwip.y < Screen.width / 4 * -1)
+                // A right swipe must travel more than a quarter of the screen width.
+                if ((right) && currentSwip.x > Screen.width / 4)
                 {
                    
                     currentSwip.Normalize();

@@ -8,7 +8,7 @@ public class HandHint : MonoBehaviour {
 
 	void Start ()
 	{
-		oldPos = gameObject.transform.position;
+		oldPos = gameObject.transform.localPosition;
 	}
 
 	public void ShowClickHint()
@@ -35,7 +35,7 @@ public class HandHint : MonoBehaviour {
 		DOTween.Rewind(2);
 		gameObject.GetComponent<SpriteRenderer>().DOColor(new Color(1,1,1,1),0.25f);
 		
-		// The looping move keeps id 2 so ShowSwipeHint can rewind it.
+		// The looping move keeps id 2 so ShowSwipeHint can rewind it and HideSwipeHint pause it.
 		gameObject.transform.DOLocalMove(swipeHandToPos,0.5f).SetLoops(-1,LoopType.Yoyo).SetId(2);
 	}
 
@@ -44,6 +44,7 @@ public class HandHint : MonoBehaviour {
 	public void HideSwipeHint()
 	{	
 		gameObject.GetComponent<SpriteRenderer>().DOColor(new Color(1,1,1,0),0.25f).SetEase(Ease.Linear);
+		DOTween.Pause(2);
 		ResetPosition();
 	}
 

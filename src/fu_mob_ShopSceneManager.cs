@@ -185,9 +185,10 @@ public class fu_mob_ShopSceneManager : MonoBehaviour
 
             activateCone(coneParents, coneIndex);
             activateColor(colorParents, colorIndex);
+            deActivateClicks(colorParents);
             Debug.Log(currFood);
             // The cone hint is shown first because only cones are clickable at this point; colours
-            // are shown at full alpha but had their clicks turned off above.
+            // are shown at full alpha with their clicks off until a cone is picked.
             GameObject.Find("HandHintCone").GetComponent<HandHint>().ShowClickHint();
             // The level counter moves on now, so the level that is playing is
             // customLevels[currentDifLevel - 1] from here on.
@@ -294,8 +295,7 @@ public class fu_mob_ShopSceneManager : MonoBehaviour
         colorObj.transform.GetChild(1).GetComponent<SpriteRenderer>().sprite = obj.transform.GetChild(0).GetComponent<SpriteRenderer>().sprite;
 
         // This tints the cone's cotton with the round candy whose sprite name equals the chosen
-        // bottle sprite name. The cone must already exist, so a colour click before a cone click
-        // would fail here.
+        // bottle sprite name. The cone already exists: colour clicks open only after a cone click.
         for (int i = 0; i < circleCottonCandies.Length; i++)
         {
             if (circleCottonCandies[i].name == currColorGameObj.transform.GetChild(1).GetComponent<SpriteRenderer>().sprite.name)

@@ -69,7 +69,7 @@ public class DragTests : EngineTest
         Near(new Vector3(0.5f, 0.5f, 1), t.localScale);
         Assert.Equal(30, t.localEulerAngles.z, 3);
         Press(t.position); Move(new Vector3(0.5f, 0)); Release(new Vector3(0.5f, 0)); Engine.Run(0.6f);
-        Near(new Vector3(0.5f, 0), t.position);
+        Near(new Vector3(0, 0.5f), t.position);
         NoExceptions();
     }
 
@@ -120,8 +120,8 @@ public class DragTests : EngineTest
                 p.tag = tag;
                 Engine.AddResource(n, p);
                 var d = Make("Item" + n, null, typeof(Image), typeof(HB_Drag_Item)).GetComponent<HB_Drag_Item>();
-                d.transform.position = new Vector3(x, 1500);
-                d.srct = scroll; d.preFabInst = p; d.down = x < 500; d.up = !d.down;
+                d.transform.position = new Vector3(x, x < 500 ? 1500 : 1000);
+                d.srct = scroll; d.preFabInst = p; d.down = x < 500; d.up = d.right = !d.down;
             }
         });
         static GameObject Clone(string n) => GameObject.Find(n + "(Clone)");
@@ -135,7 +135,12 @@ public class DragTests : EngineTest
         Release(new Vector3(0, -1));
         Assert.Equal(7, GameManager.Instance.Part_Val);
         Assert.True(cake == null && scroll.enabled);
-        Ui(800, 1500); Ui(800, 1600); Move(new Vector3(1, 0.5f)); Release(new Vector3(1, 0.5f));
+        Ui(800, 1000); Ui(800, 1500); Move(new Vector3(1, 0.5f)); Release(new Vector3(1, 0.5f));
+        Assert.Equal(12, GameManager.Instance.Bunty_Val);
+        GameManager.Instance.Bunty_Val = 0;
+        Ui(800, 1000); Ui(1100, 1000);
+        Assert.NotNull(Clone("12Bun"));
+        Move(new Vector3(1, 0.5f)); Release(new Vector3(1, 0.5f));
         Assert.Equal(12, GameManager.Instance.Bunty_Val);
         Ui(300, 1500); Ui(300, 1200);
         cake = Clone("07Cake");

@@ -326,23 +326,26 @@ public class KitchenTests : EngineTest
         Assert.All(toppings.Cast<Transform>(), t => Assert.True(donut.GetComponent<SpriteRenderer>().bounds.Contains(t.position)));
         Assert.False(next.enabled || btns.activeSelf);
         Click(sprinkle);
-        Assert.Equal(3, toppings.childCount);
+        Assert.False(next.enabled || btns.activeSelf);
+        Click(sprinkle);
+        Assert.Equal(4, toppings.childCount);
         Assert.True(next.enabled && btns.activeSelf);
         NoExceptions();
     }
 
     [Fact]
-    public void J7_PressOutsideTheRegionPlacesNothingButCountsAndIceSlidesNext1()
+    public void J7_PressOutsideTheRegionPlacesNothingAndIsNotCountedAndIceSlidesNext1()
     {
         Donuts("BGScoopIce");
         var button = GameObject.Find("ToppinSelect").transform;
+        var toppings = GameObject.Find("ToppingParent").transform;
+        Click(sprinkle); Click(sprinkle);
         button.position = V(3, 2);
         Click(V(3, 2));
-        var toppings = GameObject.Find("ToppingParent").transform;
-        Assert.Equal(0, toppings.childCount);
-        button.position = sprinkle;
-        Click(sprinkle); Click(sprinkle);
         Assert.Equal(2, toppings.childCount);
+        button.position = sprinkle;
+        Click(sprinkle);
+        Assert.Equal(3, toppings.childCount);
         Engine.Run(0.6f);
         Assert.Equal(2.2f, GameObject.Find("next1").transform.position.x, 3);
         NoExceptions();

@@ -47,11 +47,9 @@ public class MaskTests : EngineTest
         Assert.True(next.IsDragWork);
         Assert.False(hint.activeSelf);
         next.IsDragWork = false;
-        Tap(-1, 1);
+        Tap(-1, 1); Tap(1, -1);
         Assert.False(next.IsDragWork);
-        Tap(1, -1);
-        Assert.True(next.IsDragWork);
-        Assert.Equal(4, parent.childCount);
+        Assert.Equal(2, parent.childCount);
         NoExceptions();
     }
 
@@ -62,6 +60,8 @@ public class MaskTests : EngineTest
         Press(new Vector3(0, 0)); Move(new Vector3(1, 0)); Move(new Vector3(1, 0)); Move(new Vector3(1.05f, 0));
         Assert.Equal(3, parent.childCount);
         Assert.True(next.IsDragWork);
+        Move(new Vector3(1.5f, 0));
+        Assert.Equal(3, parent.childCount);
         Release(Vector3.zero);
 
         Scene<CreatePeelingMasks>("Peeling", 3);
@@ -74,14 +74,20 @@ public class MaskTests : EngineTest
         Assert.False(sfx.isPlaying);
         Engine.Run(0.3f);
         Assert.Equal(0, hint.GetComponent<SpriteRenderer>().color.a, 3);
+        Press(new Vector3(-1, -1));
+        Assert.True(next.IsDragWork);
+        Assert.False(sfx.isPlaying);
+        next.IsDragWork = false;
+        Move(new Vector3(-1, 1));
+        Assert.Equal(3, parent.childCount);
+        Release(new Vector3(-1, 1));
         peel.ResetPeeling();
         Engine.Frame();
         Assert.Equal(0, parent.childCount);
-        Press(new Vector3(-1, -1)); Move(new Vector3(-1, 1));
+        Press(new Vector3(1, 1)); Move(new Vector3(1, -1));
         Assert.False(next.IsDragWork);
-        Move(new Vector3(1, 1));
+        Move(new Vector3(-1.5f, 0));
         Assert.True(next.IsDragWork);
-        Assert.False(sfx.isPlaying);
         NoExceptions();
     }
 

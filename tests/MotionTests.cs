@@ -26,7 +26,8 @@ public class MotionTests : EngineTest
         HandHint h = null; SpriteRenderer r = null;
         Load(() =>
         {
-            r = Add<SpriteRenderer>("Hand"); r.color = new Color(1, 1, 1, 0); r.transform.position = new Vector3(1, 2, 0);
+            r = Add<SpriteRenderer>("Hand", Make("Arm").transform); r.color = new Color(1, 1, 1, 0);
+            r.transform.parent.position = new Vector3(5, 0, 0); r.transform.localPosition = new Vector3(1, 2, 0);
             h = r.gameObject.AddComponent<HandHint>(); h.swipeHandToPos = new Vector3(3, 2, 0);
         });
         Engine.Frame();
@@ -41,10 +42,12 @@ public class MotionTests : EngineTest
         Near(Vector3.one, h.transform.localScale);
         h.HideClickHint(); Engine.Run(0.25f);
         h.ShowSwipeHint(); Engine.Run(0.5f);
-        Assert.Equal(1f, r.color.a, 3); Near(new Vector3(3, 2, 0), h.transform.position);
+        Assert.Equal(1f, r.color.a, 3); Near(new Vector3(8, 2, 0), h.transform.position);
         Engine.Run(0.2f);
         h.HideSwipeHint(); Engine.Run(0.5f);
-        Assert.Equal(0f, r.color.a, 3); Near(new Vector3(1, 2, 0), h.transform.position);
+        Assert.Equal(0f, r.color.a, 3); Near(new Vector3(6, 2, 0), h.transform.position);
+        Engine.Run(0.3f);
+        Near(new Vector3(6, 2, 0), h.transform.position);
     }
 
     [Fact]
@@ -222,7 +225,7 @@ public class MotionTests : EngineTest
     [Fact]
     public void J27_EyesTurnTowardThePointer()
     {
-        UnityEngine.Screen.SetResolution(1000, 1000, false);
+        UnityEngine.Screen.SetResolution(2400, 1080, false);
         Transform eyes = null;
         Load(() => { MakeCamera(); eyes = Add<FollowEyes>("Eyes").transform; eyes.position = new Vector3(1, 2, 0); });
         Move(new Vector3(4, 6, 0));

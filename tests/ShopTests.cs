@@ -111,6 +111,8 @@ public class ShopTests : EngineTest
         var hint = F("CandyHint(Clone)");
         Assert.Equal(cones[0].GetComponentInChildren<SpriteRenderer>().sprite, R(hint, "Cones").sprite);
         Assert.Equal(shop.starCottonCandies[1], R(hint, "Candy").sprite);
+        Click(bottle);
+        Assert.Null(F("Pour(Clone)"));
         MakeCotton(cones[0], true);
         var cone = F("Cone(Clone)");
         Click(cone); Engine.Run(0.4f);

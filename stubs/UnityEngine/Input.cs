@@ -184,6 +184,11 @@ namespace UnityEngine
             return new Vector3(((w.x - p.x) / Half.x + 1) / 2, ((w.y - p.y) / Half.y + 1) / 2, w.z - p.z);
         }
         public Vector3 ScreenToViewportPoint(Vector3 s) => new Vector3(s.x / Screen.width, s.y / Screen.height, s.z);
+        public Vector3 WorldToScreenPoint(Vector3 w)
+        {
+            Vector3 v = WorldToViewportPoint(w);
+            return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
+        }
         public Ray ScreenPointToRay(Vector3 s) => new Ray(ScreenToWorldPoint(new Vector3(s.x, s.y, 0)), Vector3.forward);
     }
 
