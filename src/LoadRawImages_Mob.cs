@@ -68,9 +68,11 @@ public class LoadRawImages_Mob : MonoBehaviour
         GameObject.Find("TotalEaringText").GetComponent<Text>().text = string.Concat("$" + unicornEarnings.TotalEarning);
         print(string.Empty + unicornEarnings.YoutubeEarning);
         UpdateYoutubeEarning();
-        // Start runs the same path as a tap on video 1. It resumes a cooldown persisted from an
-        // earlier session and refreshes the first slot's state on entry.
-        ClickVideo1();
+        // Resumes a video 1 cooldown persisted from an earlier session, without counting a tap.
+        if (PlayerPrefs.GetInt("Minute1Processing") == 1)
+        {
+            StartCoroutine(CheckTime1());
+        }
         // Runs last, after LoadImagesToGallery has marked every slot with a saved picture as
         // submitted.
         SubmitButtonStatus();
@@ -92,10 +94,12 @@ public class LoadRawImages_Mob : MonoBehaviour
 
     }
     /// <summary>
-    /// OnEnable runs before Start, so the gallery load here happens ahead of the one in Start.
+    /// OnEnable runs before Start, so the gallery load here happens ahead of the one in Start and
+    /// sizes the texture array itself.
     /// </summary>
     void OnEnable()
     {
+        TextureArray = new Texture2D[housesSelection.Length];
         LoadImagesToGallery();
     }
 
@@ -287,6 +291,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         mainInputField[i].text = string.Empty + PlayerPrefs.GetString("MYText5");
         housesSelection[i].transform.GetChild(0).gameObject.SetActive(true);
         PlayerPrefs.SetInt("SubmitButton" + i, 2);
+        SubmitButtonStatus();
     }
     public void Path6Set()
     {
@@ -355,17 +360,17 @@ public class LoadRawImages_Mob : MonoBehaviour
             else
             {
                 housesSelection[1].SetActive(false);
-                // Uses only the minute field of the local clock, 0 to 59.
+                // Counts whole minutes of the local clock, so the value does not wrap at the hour.
                 System.DateTime DateTime = System.DateTime.Now;
-                int Minutes = DateTime.Minute;
+                int Minutes = (int)(DateTime.Ticks / TimeSpan.TicksPerMinute);
                 // The first 50 taps in a window each earn a coin. Every one of them sets the
                 // release minute to the current minute plus one.
                 if (countTillBoolian1 < 50)
                 {
                     Boolian1 = true;
                     countTillBoolian1++;
-                    // Example: a tap at 14:37 stores 38. CheckTime1 releases once the minute reads
-                    // 39, because the test is strictly "stored < current".
+                    // A tap in minute m stores m + 1. CheckTime1 releases once the clock reads
+                    // m + 2, because the test is strictly "stored < current".
                     int newMinutes = Minutes + 1;
                     print("Counting");
                     PlayerPrefs.SetInt("Minute1", newMinutes);
@@ -380,12 +385,12 @@ public class LoadRawImages_Mob : MonoBehaviour
                     }
                     print("Not Checking" + PlayerPrefs.GetInt("Minute1"));
                     print("Not Checking" + Minutes);
-                    // Once the stored minute is behind the clock, the overlay stays hidden. The
-                    // budget is reset only when CheckTime1 runs, and that happens here only in the
-                    // else branch.
+                    // Once the stored minute is behind the clock the window is over: the overlay
+                    // stays hidden and the budget starts again, as CheckTime1 would reset it.
                     if (PlayerPrefs.GetInt("Minute1") < Minutes)
                     {
                         print("Not Checking");
+                        countTillBoolian1 = 0;
                     }
                     else
                     {
@@ -447,7 +452,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         while (true)
         {
             System.DateTime DateTimes1 = System.DateTime.Now;
-            int Minutes1 = DateTimes1.Minute;
+            int Minutes1 = (int)(DateTimes1.Ticks / TimeSpan.TicksPerMinute);
             if (PlayerPrefs.GetInt("Minute1") < Minutes1)
             {
                 countTillBoolian1 = 0;
@@ -486,7 +491,7 @@ public class LoadRawImages_Mob : MonoBehaviour
             {
                 housesSelection[2].SetActive(false);
                 System.DateTime DateTimes2 = System.DateTime.Now;
-                int Minutes2 = DateTimes2.Minute;
+                int Minutes2 = (int)(DateTimes2.Ticks / TimeSpan.TicksPerMinute);
                 if (countTillBoolian2 < 50)
                 {
 
@@ -510,6 +515,7 @@ public class LoadRawImages_Mob : MonoBehaviour
                     if (PlayerPrefs.GetInt("Minute2") < Minutes2)
                     {
                         print("Not Checking");
+                        countTillBoolian2 = 0;
                     }
                     else
                     {
@@ -548,7 +554,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         while (true)
         {
             System.DateTime DateTimes2 = System.DateTime.Now;
-            int Minutes2 = DateTimes2.Minute;
+            int Minutes2 = (int)(DateTimes2.Ticks / TimeSpan.TicksPerMinute);
             if (PlayerPrefs.GetInt("Minute2") < Minutes2)
             {
                 countTillBoolian2 = 0;
@@ -582,7 +588,7 @@ public class LoadRawImages_Mob : MonoBehaviour
 
                 housesSelection[3].SetActive(false);
                 System.DateTime DateTimes3 = System.DateTime.Now;
-                int Minutes3 = DateTimes3.Minute;
+                int Minutes3 = (int)(DateTimes3.Ticks / TimeSpan.TicksPerMinute);
 
                 if (countTillBoolian3 < 50)
                 {
@@ -605,6 +611,7 @@ public class LoadRawImages_Mob : MonoBehaviour
                     if (PlayerPrefs.GetInt("Minute3") < Minutes3)
                     {
                         print("Not Checking");
+                        countTillBoolian3 = 0;
                     }
                     else
                     {
@@ -643,7 +650,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         while (true)
         {
             System.DateTime DateTimes3 = System.DateTime.Now;
-            int Minutes3 = DateTimes3.Minute;
+            int Minutes3 = (int)(DateTimes3.Ticks / TimeSpan.TicksPerMinute);
             if (PlayerPrefs.GetInt("Minute3") < Minutes3)
             {
                 countTillBoolian3 = 0;
@@ -675,7 +682,7 @@ public class LoadRawImages_Mob : MonoBehaviour
             {
                 housesSelection[4].SetActive(false);
                 System.DateTime DateTimes4 = System.DateTime.Now;
-                int Minutes4 = DateTimes4.Minute;
+                int Minutes4 = (int)(DateTimes4.Ticks / TimeSpan.TicksPerMinute);
 
                 if (countTillBoolian4 < 50)
                 {
@@ -699,6 +706,7 @@ public class LoadRawImages_Mob : MonoBehaviour
                     if (PlayerPrefs.GetInt("Minute4") < Minutes4)
                     {
                         print("Not Checking");
+                        countTillBoolian4 = 0;
                     }
                     else
                     {
@@ -738,7 +746,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         {
 
             System.DateTime DateTimes4 = System.DateTime.Now;
-            int Minutes4 = DateTimes4.Minute;
+            int Minutes4 = (int)(DateTimes4.Ticks / TimeSpan.TicksPerMinute);
             if (PlayerPrefs.GetInt("Minute4") < Minutes4)
             {
                 countTillBoolian4 = 0;
@@ -771,7 +779,7 @@ public class LoadRawImages_Mob : MonoBehaviour
             {
                 housesSelection[5].SetActive(false);
                 System.DateTime DateTimes5 = System.DateTime.Now;
-                int Minutes5 = DateTimes5.Minute;
+                int Minutes5 = (int)(DateTimes5.Ticks / TimeSpan.TicksPerMinute);
 
                 if (countTillBoolian5 < 50)
                 {
@@ -795,6 +803,7 @@ public class LoadRawImages_Mob : MonoBehaviour
                     if (PlayerPrefs.GetInt("Minute5") < Minutes5)
                     {
                         print("Not Checking");
+                        countTillBoolian5 = 0;
                     }
                     else
                     {
@@ -833,7 +842,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         while (true)
         {
             System.DateTime DateTimes5 = System.DateTime.Now;
-            int Minutes5 = DateTimes5.Minute;
+            int Minutes5 = (int)(DateTimes5.Ticks / TimeSpan.TicksPerMinute);
             if (PlayerPrefs.GetInt("Minute5") < Minutes5)
             {
                 countTillBoolian5 = 0;
@@ -865,7 +874,7 @@ public class LoadRawImages_Mob : MonoBehaviour
             {
                 housesSelection[6].SetActive(false);
                 System.DateTime DateTimes6 = System.DateTime.Now;
-                int Minutes6 = DateTimes6.Minute;
+                int Minutes6 = (int)(DateTimes6.Ticks / TimeSpan.TicksPerMinute);
 
                 if (countTillBoolian6 < 50)
                 {
@@ -888,6 +897,7 @@ public class LoadRawImages_Mob : MonoBehaviour
                     if (PlayerPrefs.GetInt("Minute6") < Minutes6)
                     {
                         print("Not Checking");
+                        countTillBoolian6 = 0;
                     }
                     else
                     {
@@ -927,7 +937,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         {
 
             System.DateTime DateTimes6 = System.DateTime.Now;
-            int Minutes6 = DateTimes6.Minute;
+            int Minutes6 = (int)(DateTimes6.Ticks / TimeSpan.TicksPerMinute);
             if (PlayerPrefs.GetInt("Minute6") < Minutes6)
             {
                 countTillBoolian6 = 0;
@@ -961,7 +971,7 @@ public class LoadRawImages_Mob : MonoBehaviour
 
                 housesSelection[7].SetActive(false);
                 System.DateTime DateTimes7 = System.DateTime.Now;
-                int Minutes7 = DateTimes7.Minute;
+                int Minutes7 = (int)(DateTimes7.Ticks / TimeSpan.TicksPerMinute);
 
                 if (countTillBoolian7 < 50)
                 {
@@ -984,6 +994,7 @@ public class LoadRawImages_Mob : MonoBehaviour
                     if (PlayerPrefs.GetInt("Minute7") < Minutes7)
                     {
                         print("Not Checking");
+                        countTillBoolian7 = 0;
                     }
                     else
                     {
@@ -1022,7 +1033,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         while (true)
         {
             System.DateTime DateTimes7 = System.DateTime.Now;
-            int Minutes7 = DateTimes7.Minute;
+            int Minutes7 = (int)(DateTimes7.Ticks / TimeSpan.TicksPerMinute);
             if (PlayerPrefs.GetInt("Minute7") < Minutes7)
             {
                 countTillBoolian7 = 0;
@@ -1054,7 +1065,7 @@ public class LoadRawImages_Mob : MonoBehaviour
             {
                 housesSelection[8].SetActive(false);
                 System.DateTime DateTimes8 = System.DateTime.Now;
-                int Minutes8 = DateTimes8.Minute;
+                int Minutes8 = (int)(DateTimes8.Ticks / TimeSpan.TicksPerMinute);
 
                 if (countTillBoolian8 < 50)
                 {
@@ -1078,6 +1089,7 @@ public class LoadRawImages_Mob : MonoBehaviour
                     if (PlayerPrefs.GetInt("Minute8") < Minutes8)
                     {
                         print("Not Checking");
+                        countTillBoolian8 = 0;
                     }
                     else
                     {
@@ -1116,7 +1128,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         while (true)
         {
             System.DateTime DateTimes8 = System.DateTime.Now;
-            int Minutes8 = DateTimes8.Minute;
+            int Minutes8 = (int)(DateTimes8.Ticks / TimeSpan.TicksPerMinute);
             if (PlayerPrefs.GetInt("Minute8") < Minutes8)
             {
                 countTillBoolian8 = 0;
@@ -1149,7 +1161,7 @@ public class LoadRawImages_Mob : MonoBehaviour
             {
                 housesSelection[9].SetActive(false);
                 System.DateTime DateTimes9 = System.DateTime.Now;
-                int Minutes9 = DateTimes9.Minute;
+                int Minutes9 = (int)(DateTimes9.Ticks / TimeSpan.TicksPerMinute);
 
                 if (countTillBoolian9 < 50)
                 {
@@ -1172,6 +1184,7 @@ public class LoadRawImages_Mob : MonoBehaviour
                     if (PlayerPrefs.GetInt("Minute9") < Minutes9)
                     {
                         print("Not Checking");
+                        countTillBoolian9 = 0;
                     }
                     else
                     {
@@ -1210,7 +1223,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         while (true)
         {
             System.DateTime DateTimes9 = System.DateTime.Now;
-            int Minutes9 = DateTimes9.Minute;
+            int Minutes9 = (int)(DateTimes9.Ticks / TimeSpan.TicksPerMinute);
             if (PlayerPrefs.GetInt("Minute9") < Minutes9)
             {
                 countTillBoolian9 = 0;

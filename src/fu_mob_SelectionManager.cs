@@ -83,8 +83,7 @@ public class fu_mob_SelectionManager : MonoBehaviour
         CheckCarStatus1();
         HouseStatus();
 
-        // Covers a house bought earlier while earnings are now below 50000, where HouseStatus
-        // takes its "not enough" branch.
+        // With both bought, the marriage callout shows on every start.
         if (PlayerPrefs.GetInt("demand1") == 2 && PlayerPrefs.GetInt("demand2") == 2)
         {
             BothConditionsSet();
@@ -212,7 +211,8 @@ public class fu_mob_SelectionManager : MonoBehaviour
             Debug.Log(GameObject.Find("BGCanvas (4)/Panel/HorizontalBar/Container/Parent").GetComponent<RectTransform>().anchoredPosition.x);
             scrollbar.GetComponent<Scrollbar>().value = scrollbar.GetComponent<Scrollbar>().value - 0.0014285714f;
 
-            if (scrollbar.GetComponent<Scrollbar>().value > 0 || scrollbar.GetComponent<Scrollbar>().value < 0.98f)
+            // As forward: the walk animation runs only strictly between 0 and 0.98.
+            if (scrollbar.GetComponent<Scrollbar>().value > 0 && scrollbar.GetComponent<Scrollbar>().value < 0.98f)
             {
                 fatUnicorn.GetComponent<Animator>().enabled = true;
             }
@@ -331,7 +331,7 @@ public class fu_mob_SelectionManager : MonoBehaviour
 
     /// <summary>
     /// The scene loads 1.5 s after the call (0.1 + 0.4 + 1), before the 1.4 s fade-out has
-    /// finished.
+    /// finished. The interstitial is asked for once, on the tap.
     /// </summary>
     IEnumerator GiantFoodCall()
     {
@@ -339,7 +339,6 @@ public class fu_mob_SelectionManager : MonoBehaviour
         GameObject loading = Instantiate(Resources.Load("LoadingCanvas") as GameObject);
         loading.GetComponent<FadeScreen>().FadeInLoadingScreen(0.1f);
         yield return new WaitForSeconds(0.1f);
-        AdsHandler.Instance.ShowIntestitialAdmob();
         yield return new WaitForSeconds(0.4f);
         loading.GetComponent<FadeScreen>().FadeOutLoadingScreen(1.4f);
         yield return new WaitForSeconds(1f);
@@ -396,14 +395,14 @@ public class fu_mob_SelectionManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The house needs 50000 against 10000 for the car. Below that it shows the callout for 2 s. At
-    /// or above it, it sets demand2 to 2 and runs the purchase, including SubtractEaring, on every
-    /// call.
+    /// The house needs 50000 against 10000 for the car. Below that, while it is not bought, it shows
+    /// the callout for 2 s. At or above it, or once bought, it shows the house as bought; only the
+    /// purchase itself (demand2 not yet 2) spends the earnings.
     /// </summary>
     public void HouseStatus()
     {
         UnicornEarnings unicornEarnings = new UnicornEarnings();
-        if (unicornEarnings.TotalEarning < 50000)
+        if (unicornEarnings.TotalEarning < 50000 && PlayerPrefs.GetInt("demand2") < 2)
         {
             StartCoroutine(trunOffCalloutHouse());
             HouseCallout.SetActive(true);
@@ -411,6 +410,10 @@ public class fu_mob_SelectionManager : MonoBehaviour
         }
         else
         {
+            if (PlayerPrefs.GetInt("demand2") < 2)
+            {
+                unicornEarnings.SubtractEaring();
+            }
             PlayerPrefs.SetInt("demand2", 2);
 
             if (PlayerPrefs.GetInt("demand1") == 2 && PlayerPrefs.GetInt("demand2") == 2)
@@ -421,7 +424,6 @@ public class fu_mob_SelectionManager : MonoBehaviour
             Destroy(House);
             GameObject.Find("Amazing").GetComponent<AudioSource>().Play();
             Destroy(GameObject.Find("Image (2)xHouse"));
-            unicornEarnings.SubtractEaring();
             HouseCallout.SetActive(true);
             HouseCallout.transform.GetChild(0).gameObject.GetComponent<Text>().text = "Congratulations you purchased the House";
             GFHouseCallout.transform.GetChild(1).gameObject.SetActive(false);

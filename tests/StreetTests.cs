@@ -177,7 +177,7 @@ public class StreetTests : EngineTest
         Assert.Equal("Street", SceneName);
         Engine.Run(0.15f);
         Assert.Equal("RestaurantScene", SceneName);
-        Assert.Equal(2, Engine.log.Count(l => l == "Admob interstitial is not loaded"));
+        Assert.Equal(1, Engine.log.Count(l => l == "Admob interstitial is not loaded"));
 
         PlayerPrefs.SetInt("TotalEarning", 30);
         PlayerPrefs.SetInt("YoutubeEarning", 12);
@@ -214,8 +214,14 @@ public class StreetTests : EngineTest
         Tap(GfButton);
         Assert.Equal("Street", SceneName);
 
+        PlayerPrefs.SetInt("TotalEarning", 60000);
+        Street();
+        Assert.Equal(60000, PlayerPrefs.GetInt("TotalEarning"));
+        Assert.Null(GameObject.Find("House"));
+
         PlayerPrefs.SetInt("demand1", 2);
         Street();
+        Assert.Equal("Congratulations you purchased the House", houseCallout.GetComponentInChildren<Text>().text);
         Assert.True(gf.activeSelf);
         Assert.Equal("Now you can marry me", gf.GetComponentInChildren<Text>().text);
         Assert.Equal("Congratulations you purchased the Car", carCallout.GetComponentInChildren<Text>().text);

@@ -198,7 +198,7 @@ public class VideoTests : EngineTest
         Assert.Equal("third", g.mainInputField[2].text);
         Assert.Equal(new[] { false, true, false, true }, Submits);
         Assert.Equal("$7", total.text);
-        Assert.Equal("$1", g.YoutubeEarningText.text);
+        Assert.Equal("$0", g.YoutubeEarningText.text);
         Assert.True(Hint(0));
         Assert.Equal("i have published my first video on internet", cals.text);
         Engine.Run(2);
@@ -209,7 +209,7 @@ public class VideoTests : EngineTest
         g.Path2Set();
         Assert.Equal(new[] { false, false, false, true }, Submits);
         Assert.True(Hint(1));
-        g.ClickVideo1();
+        g.ClickVideo1(); g.ClickVideo1();
         g.CloseBtn();
         Assert.False(dollars.activeSelf);
         Assert.Equal(1, GameObject.Find("Click2").GetComponent<AudioSource>().playCount);
@@ -221,6 +221,8 @@ public class VideoTests : EngineTest
         Assert.Equal(new[] { false, false, false, true }, Submits);
         Assert.Equal("Help fat unicorn earn money by clicking videos", cals.text);
         Assert.False(Hint(0));
+        Assert.Equal("$2", g.YoutubeEarningText.text);
+        g.ClickVideo1();
         Assert.True(claimDot.activeSelf);
         Engine.AddScene("fu_mob_SelectionScene 2", () => { });
         Engine.AddScene("RestaurantScene", () => { });
@@ -236,13 +238,13 @@ public class VideoTests : EngineTest
     {
         for (int i = 0; i < 8; i++) PlayerPrefs.SetInt("SubmitButton" + i, 2);
         Gallery();
-        Assert.Equal(12, panel.childCount);
+        Assert.Equal(11, panel.childCount);
         for (int v = 1; v <= 9; v++) g.SendMessage("ClickVideo" + v);
-        var copies = panel.Cast<Transform>().Skip(12).ToList();
+        var copies = panel.Cast<Transform>().Skip(11).ToList();
         Assert.Equal(Enumerable.Range(2, 8).Select(i => "c" + i + "(Clone)"), copies.Select(t => t.name));
         Assert.All(copies, t => Assert.True(t.gameObject.activeSelf));
-        Assert.Equal(9, new UnicornEarnings().YoutubeEarning);
-        Assert.Equal("$9", g.YoutubeEarningText.text);
+        Assert.Equal(8, new UnicornEarnings().YoutubeEarning);
+        Assert.Equal("$8", g.YoutubeEarningText.text);
         NoExceptions();
     }
 
@@ -250,8 +252,14 @@ public class VideoTests : EngineTest
     public void J13_FiftyFirstClickShowsTheOverlayUntilTheStoredMinutePasses()
     {
         PlayerPrefs.SetInt("SubmitButton1", 2);
+        PlayerPrefs.SetInt("Minute2", 59);
+        PlayerPrefs.SetInt("Minute2Processing", 1);
         Gallery();
         var overlay = g.housesSelection[2];
+        g.ClickVideo2();
+        Assert.True(overlay.activeSelf);
+        Engine.Frame();
+        Assert.False(overlay.activeSelf);
         for (int i = 0; i < 50; i++) g.ClickVideo2();
         Assert.False(overlay.activeSelf);
         g.ClickVideo2();
@@ -267,6 +275,11 @@ public class VideoTests : EngineTest
         Assert.Equal(0, PlayerPrefs.GetInt("Minute2Processing"));
         g.ClickVideo2();
         Assert.Equal(51, new UnicornEarnings().YoutubeEarning);
+        for (int i = 0; i < 49; i++) g.ClickVideo2();
+        PlayerPrefs.SetInt("Minute2", -1);
+        g.ClickVideo2(); g.ClickVideo2();
+        Assert.False(overlay.activeSelf);
+        Assert.Equal(101, new UnicornEarnings().YoutubeEarning);
         NoExceptions();
     }
 
