@@ -19,24 +19,24 @@ public class LoadRawImages_Mob : MonoBehaviour
     public Texture2D[] TextureArray;
     public InputField[] mainInputField;
 
-    bool Boolian1;
-    int countTillBoolian1;
-    bool Boolian2;
-    int countTillBoolian2;
-    bool Boolian3;
-    int countTillBoolian3;
-    bool Boolian4;
-    int countTillBoolian4;
-    bool Boolian5;
-    int countTillBoolian5;
-    bool Boolian6;
-    int countTillBoolian6;
-    bool Boolian7;
-    int countTillBoolian7;
-    bool Boolian8;
-    int countTillBoolian8;
-    bool Boolian9;
-    int countTillBoolian9;
+    bool coinDue1;
+    int tapCount1;
+    bool coinDue2;
+    int tapCount2;
+    bool coinDue3;
+    int tapCount3;
+    bool coinDue4;
+    int tapCount4;
+    bool coinDue5;
+    int tapCount5;
+    bool coinDue6;
+    int tapCount6;
+    bool coinDue7;
+    int tapCount7;
+    bool coinDue8;
+    int tapCount8;
+    bool coinDue9;
+    int tapCount9;
     public Text YoutubeEarningText;
 
     public void CloseBtn()
@@ -365,19 +365,19 @@ public class LoadRawImages_Mob : MonoBehaviour
                 int Minutes = (int)(DateTime.Ticks / TimeSpan.TicksPerMinute);
                 // The first 50 taps in a window each earn a coin. Every one of them sets the
                 // release minute to the current minute plus one.
-                if (countTillBoolian1 < 50)
+                if (tapCount1 < 50)
                 {
-                    Boolian1 = true;
-                    countTillBoolian1++;
+                    coinDue1 = true;
+                    tapCount1++;
                     // A tap in minute m stores m + 1. CheckTime1 releases once the clock reads
                     // m + 2, because the test is strictly "stored < current".
                     int newMinutes = Minutes + 1;
                     print("Counting");
                     PlayerPrefs.SetInt("Minute1", newMinutes);
                 }
-                else if (countTillBoolian1 >= 50)
+                else if (tapCount1 >= 50)
                 {
-                    if (Boolian1 == true)
+                    if (coinDue1 == true)
                     {
                         int newMinutes = Minutes + 1;
                         PlayerPrefs.SetInt("Minute1", newMinutes);
@@ -390,7 +390,7 @@ public class LoadRawImages_Mob : MonoBehaviour
                     if (PlayerPrefs.GetInt("Minute1") < Minutes)
                     {
                         print("Not Checking");
-                        countTillBoolian1 = 0;
+                        tapCount1 = 0;
                     }
                     else
                     {
@@ -407,9 +407,9 @@ public class LoadRawImages_Mob : MonoBehaviour
                 print("Not Checking" + Minutes);
             }
         }
-        // Boolian1 is the "this tap earned a coin" signal. It is cleared at the end of this block,
-        // so one tap pays out at most once.
-        if (Boolian1 == true)
+        // A tap inside the budget leaves a coin due. It is paid and cleared in this block, so one
+        // tap pays out at most once.
+        if (coinDue1 == true)
         {
             // The first two paid taps only advance the hint counter. After that, the slot 0 hint
             // is hidden and the claim button's first child is shown.
@@ -427,15 +427,15 @@ public class LoadRawImages_Mob : MonoBehaviour
             // Copies the hidden coin template at its own x and y with z forced to 0. It is then
             // put back under PanelUpper and activated so the copy is visible while the template
             // stays hidden.
-            GameObject coin23 = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(2).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(2).gameObject.transform.position.x, GameObject.Find("PanelUpper").transform.GetChild(2).gameObject.transform.position.y, 0), Quaternion.identity);
-            coin23.transform.parent = GameObject.Find("PanelUpper").transform;
-            coin23.SetActive(true);
+            GameObject coin = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(2).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(2).gameObject.transform.position.x, GameObject.Find("PanelUpper").transform.GetChild(2).gameObject.transform.position.y, 0), Quaternion.identity);
+            coin.transform.parent = GameObject.Find("PanelUpper").transform;
+            coin.SetActive(true);
             // The earning value is set through a new instance, and UpdateYoutubeEarning reads it
             // back through another one to refresh the label.
-            UnicornEarnings unicornEarnings7 = new UnicornEarnings();
-            unicornEarnings7.YoutubeEarning = 1;
+            UnicornEarnings unicornEarnings = new UnicornEarnings();
+            unicornEarnings.YoutubeEarning = 1;
             UpdateYoutubeEarning();
-            Boolian1 = false;
+            coinDue1 = false;
             print("Shift");
         }
         print("Not Checking" + PlayerPrefs.GetInt("Minute1"));
@@ -455,7 +455,7 @@ public class LoadRawImages_Mob : MonoBehaviour
             int Minutes1 = (int)(DateTimes1.Ticks / TimeSpan.TicksPerMinute);
             if (PlayerPrefs.GetInt("Minute1") < Minutes1)
             {
-                countTillBoolian1 = 0;
+                tapCount1 = 0;
                 PlayerPrefs.SetInt("Minute1Processing", 0);
                 print("Minutes Complete Please Proceed");
                 housesSelection[1].SetActive(false);
@@ -492,18 +492,18 @@ public class LoadRawImages_Mob : MonoBehaviour
                 housesSelection[2].SetActive(false);
                 System.DateTime DateTimes2 = System.DateTime.Now;
                 int Minutes2 = (int)(DateTimes2.Ticks / TimeSpan.TicksPerMinute);
-                if (countTillBoolian2 < 50)
+                if (tapCount2 < 50)
                 {
 
-                    Boolian2 = true;
-                    countTillBoolian2++;
+                    coinDue2 = true;
+                    tapCount2++;
                     int newMinutes = Minutes2 + 1;
                     print("Counting");
                     PlayerPrefs.SetInt("Minute2", newMinutes);
                 }
-                else if (countTillBoolian2 >= 50)
+                else if (tapCount2 >= 50)
                 {
-                    if (Boolian2 == true)
+                    if (coinDue2 == true)
                     {
                         int newMinutes = Minutes2 + 1;
                         PlayerPrefs.SetInt("Minute2", newMinutes);
@@ -515,7 +515,7 @@ public class LoadRawImages_Mob : MonoBehaviour
                     if (PlayerPrefs.GetInt("Minute2") < Minutes2)
                     {
                         print("Not Checking");
-                        countTillBoolian2 = 0;
+                        tapCount2 = 0;
                     }
                     else
                     {
@@ -530,16 +530,16 @@ public class LoadRawImages_Mob : MonoBehaviour
                 print("Not Checking" + Minutes2);
             }
         }
-        if (Boolian2 == true)
+        if (coinDue2 == true)
         {
             int i = 3;
-            GameObject coin23 = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.x, GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.y, 0), Quaternion.identity);
-            coin23.transform.parent = GameObject.Find("PanelUpper").transform;
-            coin23.SetActive(true);
-            UnicornEarnings unicornEarnings7 = new UnicornEarnings();
-            unicornEarnings7.YoutubeEarning = 1;
+            GameObject coin = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.x, GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.y, 0), Quaternion.identity);
+            coin.transform.parent = GameObject.Find("PanelUpper").transform;
+            coin.SetActive(true);
+            UnicornEarnings unicornEarnings = new UnicornEarnings();
+            unicornEarnings.YoutubeEarning = 1;
             UpdateYoutubeEarning();
-            Boolian2 = false;
+            coinDue2 = false;
             print("Shift");
         }
         print("Not Checking" + PlayerPrefs.GetInt("Minute1"));
@@ -557,7 +557,7 @@ public class LoadRawImages_Mob : MonoBehaviour
             int Minutes2 = (int)(DateTimes2.Ticks / TimeSpan.TicksPerMinute);
             if (PlayerPrefs.GetInt("Minute2") < Minutes2)
             {
-                countTillBoolian2 = 0;
+                tapCount2 = 0;
                 PlayerPrefs.SetInt("Minute2Processing", 0);
                 print("Minutes Complete Please Proceed");
                 housesSelection[2].SetActive(false);
@@ -590,17 +590,17 @@ public class LoadRawImages_Mob : MonoBehaviour
                 System.DateTime DateTimes3 = System.DateTime.Now;
                 int Minutes3 = (int)(DateTimes3.Ticks / TimeSpan.TicksPerMinute);
 
-                if (countTillBoolian3 < 50)
+                if (tapCount3 < 50)
                 {
-                    Boolian3 = true;
-                    countTillBoolian3++;
+                    coinDue3 = true;
+                    tapCount3++;
                     int newMinutes = Minutes3 + 1;
                     print("Counting");
                     PlayerPrefs.SetInt("Minute3", newMinutes);
                 }
-                else if (countTillBoolian3 >= 50)
+                else if (tapCount3 >= 50)
                 {
-                    if (Boolian3 == true)
+                    if (coinDue3 == true)
                     {
                         int newMinutes = Minutes3 + 1;
                         PlayerPrefs.SetInt("Minute3", newMinutes);
@@ -611,7 +611,7 @@ public class LoadRawImages_Mob : MonoBehaviour
                     if (PlayerPrefs.GetInt("Minute3") < Minutes3)
                     {
                         print("Not Checking");
-                        countTillBoolian3 = 0;
+                        tapCount3 = 0;
                     }
                     else
                     {
@@ -626,16 +626,16 @@ public class LoadRawImages_Mob : MonoBehaviour
                 print("Not Checking" + Minutes3);
             }
         }
-        if (Boolian3 == true)
+        if (coinDue3 == true)
         {
             int i = 4;
-            GameObject coin23 = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.x, GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.y, 0), Quaternion.identity);
-            coin23.transform.parent = GameObject.Find("PanelUpper").transform;
-            coin23.SetActive(true);
-            UnicornEarnings unicornEarnings7 = new UnicornEarnings();
-            unicornEarnings7.YoutubeEarning = 1;
+            GameObject coin = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.x, GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.y, 0), Quaternion.identity);
+            coin.transform.parent = GameObject.Find("PanelUpper").transform;
+            coin.SetActive(true);
+            UnicornEarnings unicornEarnings = new UnicornEarnings();
+            unicornEarnings.YoutubeEarning = 1;
             UpdateYoutubeEarning();
-            Boolian3 = false;
+            coinDue3 = false;
             print("Shift");
         }
         print("Not Checking" + PlayerPrefs.GetInt("Minute3"));
@@ -653,7 +653,7 @@ public class LoadRawImages_Mob : MonoBehaviour
             int Minutes3 = (int)(DateTimes3.Ticks / TimeSpan.TicksPerMinute);
             if (PlayerPrefs.GetInt("Minute3") < Minutes3)
             {
-                countTillBoolian3 = 0;
+                tapCount3 = 0;
                 PlayerPrefs.SetInt("Minute3Processing", 0);
                 print("Minutes Complete Please Proceed");
                 housesSelection[3].SetActive(false);
@@ -684,17 +684,17 @@ public class LoadRawImages_Mob : MonoBehaviour
                 System.DateTime DateTimes4 = System.DateTime.Now;
                 int Minutes4 = (int)(DateTimes4.Ticks / TimeSpan.TicksPerMinute);
 
-                if (countTillBoolian4 < 50)
+                if (tapCount4 < 50)
                 {
-                    Boolian4 = true;
-                    countTillBoolian4++;
+                    coinDue4 = true;
+                    tapCount4++;
                     int newMinutes = Minutes4 + 1;
                     print("Counting");
                     PlayerPrefs.SetInt("Minute4", newMinutes);
                 }
-                else if (countTillBoolian4 >= 50)
+                else if (tapCount4 >= 50)
                 {
-                    if (Boolian4 == true)
+                    if (coinDue4 == true)
                     {
                         int newMinutes = Minutes4 + 1;
                         PlayerPrefs.SetInt("Minute4", newMinutes);
@@ -706,7 +706,7 @@ public class LoadRawImages_Mob : MonoBehaviour
                     if (PlayerPrefs.GetInt("Minute4") < Minutes4)
                     {
                         print("Not Checking");
-                        countTillBoolian4 = 0;
+                        tapCount4 = 0;
                     }
                     else
                     {
@@ -721,16 +721,16 @@ public class LoadRawImages_Mob : MonoBehaviour
                 print("Not Checking" + Minutes4);
             }
         }
-        if (Boolian4 == true)
+        if (coinDue4 == true)
         {
             int i = 5;
-            GameObject coin23 = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.x, GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.y, 0), Quaternion.identity);
-            coin23.transform.parent = GameObject.Find("PanelUpper").transform;
-            coin23.SetActive(true);
-            UnicornEarnings unicornEarnings7 = new UnicornEarnings();
-            unicornEarnings7.YoutubeEarning = 1;
+            GameObject coin = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.x, GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.y, 0), Quaternion.identity);
+            coin.transform.parent = GameObject.Find("PanelUpper").transform;
+            coin.SetActive(true);
+            UnicornEarnings unicornEarnings = new UnicornEarnings();
+            unicornEarnings.YoutubeEarning = 1;
             UpdateYoutubeEarning();
-            Boolian4 = false;
+            coinDue4 = false;
             print("Shift");
         }
         print("Not Checking" + PlayerPrefs.GetInt("Minute4"));
@@ -749,7 +749,7 @@ public class LoadRawImages_Mob : MonoBehaviour
             int Minutes4 = (int)(DateTimes4.Ticks / TimeSpan.TicksPerMinute);
             if (PlayerPrefs.GetInt("Minute4") < Minutes4)
             {
-                countTillBoolian4 = 0;
+                tapCount4 = 0;
                 PlayerPrefs.SetInt("Minute4Processing", 0);
                 print("Minutes Complete Please Proceed");
                 housesSelection[4].SetActive(false);
@@ -781,17 +781,17 @@ public class LoadRawImages_Mob : MonoBehaviour
                 System.DateTime DateTimes5 = System.DateTime.Now;
                 int Minutes5 = (int)(DateTimes5.Ticks / TimeSpan.TicksPerMinute);
 
-                if (countTillBoolian5 < 50)
+                if (tapCount5 < 50)
                 {
-                    Boolian5 = true;
-                    countTillBoolian5++;
+                    coinDue5 = true;
+                    tapCount5++;
                     int newMinutes = Minutes5 + 1;
                     print("Counting");
                     PlayerPrefs.SetInt("Minute5", newMinutes);
                 }
-                else if (countTillBoolian5 >= 50)
+                else if (tapCount5 >= 50)
                 {
-                    if (Boolian5 == true)
+                    if (coinDue5 == true)
                     {
                         int newMinutes = Minutes5 + 1;
                         PlayerPrefs.SetInt("Minute5", newMinutes);
@@ -803,7 +803,7 @@ public class LoadRawImages_Mob : MonoBehaviour
                     if (PlayerPrefs.GetInt("Minute5") < Minutes5)
                     {
                         print("Not Checking");
-                        countTillBoolian5 = 0;
+                        tapCount5 = 0;
                     }
                     else
                     {
@@ -818,16 +818,16 @@ public class LoadRawImages_Mob : MonoBehaviour
                 print("Not Checking" + Minutes5);
             }
         }
-        if (Boolian5 == true)
+        if (coinDue5 == true)
         {
             int i = 6;
-            GameObject coin23 = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.x, GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.y, 0), Quaternion.identity);
-            coin23.transform.parent = GameObject.Find("PanelUpper").transform;
-            coin23.SetActive(true);
-            UnicornEarnings unicornEarnings7 = new UnicornEarnings();
-            unicornEarnings7.YoutubeEarning = 1;
+            GameObject coin = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.x, GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.y, 0), Quaternion.identity);
+            coin.transform.parent = GameObject.Find("PanelUpper").transform;
+            coin.SetActive(true);
+            UnicornEarnings unicornEarnings = new UnicornEarnings();
+            unicornEarnings.YoutubeEarning = 1;
             UpdateYoutubeEarning();
-            Boolian5 = false;
+            coinDue5 = false;
             print("Shift");
         }
         print("Not Checking" + PlayerPrefs.GetInt("Minute5"));
@@ -845,7 +845,7 @@ public class LoadRawImages_Mob : MonoBehaviour
             int Minutes5 = (int)(DateTimes5.Ticks / TimeSpan.TicksPerMinute);
             if (PlayerPrefs.GetInt("Minute5") < Minutes5)
             {
-                countTillBoolian5 = 0;
+                tapCount5 = 0;
                 PlayerPrefs.SetInt("Minute5Processing", 0);
                 print("Minutes Complete Please Proceed");
                 housesSelection[5].SetActive(false);
@@ -876,17 +876,17 @@ public class LoadRawImages_Mob : MonoBehaviour
                 System.DateTime DateTimes6 = System.DateTime.Now;
                 int Minutes6 = (int)(DateTimes6.Ticks / TimeSpan.TicksPerMinute);
 
-                if (countTillBoolian6 < 50)
+                if (tapCount6 < 50)
                 {
-                    Boolian6 = true;
-                    countTillBoolian6++;
+                    coinDue6 = true;
+                    tapCount6++;
                     int newMinutes = Minutes6 + 1;
                     print("Counting");
                     PlayerPrefs.SetInt("Minute6", newMinutes);
                 }
-                else if (countTillBoolian6 >= 50)
+                else if (tapCount6 >= 50)
                 {
-                    if (Boolian6 == true)
+                    if (coinDue6 == true)
                     {
                         int newMinutes = Minutes6 + 1;
                         PlayerPrefs.SetInt("Minute6", newMinutes);
@@ -897,7 +897,7 @@ public class LoadRawImages_Mob : MonoBehaviour
                     if (PlayerPrefs.GetInt("Minute6") < Minutes6)
                     {
                         print("Not Checking");
-                        countTillBoolian6 = 0;
+                        tapCount6 = 0;
                     }
                     else
                     {
@@ -912,16 +912,16 @@ public class LoadRawImages_Mob : MonoBehaviour
                 print("Not Checking" + Minutes6);
             }
         }
-        if (Boolian6 == true)
+        if (coinDue6 == true)
         {
             int i = 7;
-            GameObject coin23 = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.x, GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.y, 0), Quaternion.identity);
-            coin23.transform.parent = GameObject.Find("PanelUpper").transform;
-            coin23.SetActive(true);
-            UnicornEarnings unicornEarnings7 = new UnicornEarnings();
-            unicornEarnings7.YoutubeEarning = 1;
+            GameObject coin = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.x, GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.y, 0), Quaternion.identity);
+            coin.transform.parent = GameObject.Find("PanelUpper").transform;
+            coin.SetActive(true);
+            UnicornEarnings unicornEarnings = new UnicornEarnings();
+            unicornEarnings.YoutubeEarning = 1;
             UpdateYoutubeEarning();
-            Boolian6 = false;
+            coinDue6 = false;
             print("Shift");
         }
         print("Not Checking" + PlayerPrefs.GetInt("Minute6"));
@@ -940,7 +940,7 @@ public class LoadRawImages_Mob : MonoBehaviour
             int Minutes6 = (int)(DateTimes6.Ticks / TimeSpan.TicksPerMinute);
             if (PlayerPrefs.GetInt("Minute6") < Minutes6)
             {
-                countTillBoolian6 = 0;
+                tapCount6 = 0;
                 PlayerPrefs.SetInt("Minute6Processing", 0);
                 print("Minutes Complete Please Proceed");
                 housesSelection[6].SetActive(false);
@@ -973,17 +973,17 @@ public class LoadRawImages_Mob : MonoBehaviour
                 System.DateTime DateTimes7 = System.DateTime.Now;
                 int Minutes7 = (int)(DateTimes7.Ticks / TimeSpan.TicksPerMinute);
 
-                if (countTillBoolian7 < 50)
+                if (tapCount7 < 50)
                 {
-                    Boolian7 = true;
-                    countTillBoolian7++;
+                    coinDue7 = true;
+                    tapCount7++;
                     int newMinutes = Minutes7 + 1;
                     print("Counting");
                     PlayerPrefs.SetInt("Minute7", newMinutes);
                 }
-                else if (countTillBoolian7 >= 50)
+                else if (tapCount7 >= 50)
                 {
-                    if (Boolian7 == true)
+                    if (coinDue7 == true)
                     {
                         int newMinutes = Minutes7 + 1;
                         PlayerPrefs.SetInt("Minute7", newMinutes);
@@ -994,7 +994,7 @@ public class LoadRawImages_Mob : MonoBehaviour
                     if (PlayerPrefs.GetInt("Minute7") < Minutes7)
                     {
                         print("Not Checking");
-                        countTillBoolian7 = 0;
+                        tapCount7 = 0;
                     }
                     else
                     {
@@ -1009,16 +1009,16 @@ public class LoadRawImages_Mob : MonoBehaviour
                 print("Not Checking" + Minutes7);
             }
         }
-        if (Boolian7 == true)
+        if (coinDue7 == true)
         {
             int i = 8;
-            GameObject coin23 = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.x, GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.y, 0), Quaternion.identity);
-            coin23.transform.parent = GameObject.Find("PanelUpper").transform;
-            coin23.SetActive(true);
-            UnicornEarnings unicornEarnings7 = new UnicornEarnings();
-            unicornEarnings7.YoutubeEarning = 1;
+            GameObject coin = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.x, GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.y, 0), Quaternion.identity);
+            coin.transform.parent = GameObject.Find("PanelUpper").transform;
+            coin.SetActive(true);
+            UnicornEarnings unicornEarnings = new UnicornEarnings();
+            unicornEarnings.YoutubeEarning = 1;
             UpdateYoutubeEarning();
-            Boolian7 = false;
+            coinDue7 = false;
             print("Shift");
         }
         print("Not Checking" + PlayerPrefs.GetInt("Minute7"));
@@ -1036,7 +1036,7 @@ public class LoadRawImages_Mob : MonoBehaviour
             int Minutes7 = (int)(DateTimes7.Ticks / TimeSpan.TicksPerMinute);
             if (PlayerPrefs.GetInt("Minute7") < Minutes7)
             {
-                countTillBoolian7 = 0;
+                tapCount7 = 0;
                 PlayerPrefs.SetInt("Minute7Processing", 0);
                 print("Minutes Complete Please Proceed");
                 housesSelection[7].SetActive(false);
@@ -1067,17 +1067,17 @@ public class LoadRawImages_Mob : MonoBehaviour
                 System.DateTime DateTimes8 = System.DateTime.Now;
                 int Minutes8 = (int)(DateTimes8.Ticks / TimeSpan.TicksPerMinute);
 
-                if (countTillBoolian8 < 50)
+                if (tapCount8 < 50)
                 {
-                    Boolian8 = true;
-                    countTillBoolian8++;
+                    coinDue8 = true;
+                    tapCount8++;
                     int newMinutes = Minutes8 + 1;
                     print("Counting");
                     PlayerPrefs.SetInt("Minute8", newMinutes);
                 }
-                else if (countTillBoolian8 >= 50)
+                else if (tapCount8 >= 50)
                 {
-                    if (Boolian8 == true)
+                    if (coinDue8 == true)
                     {
                         int newMinutes = Minutes8 + 1;
                         PlayerPrefs.SetInt("Minute8", newMinutes);
@@ -1089,7 +1089,7 @@ public class LoadRawImages_Mob : MonoBehaviour
                     if (PlayerPrefs.GetInt("Minute8") < Minutes8)
                     {
                         print("Not Checking");
-                        countTillBoolian8 = 0;
+                        tapCount8 = 0;
                     }
                     else
                     {
@@ -1104,16 +1104,16 @@ public class LoadRawImages_Mob : MonoBehaviour
                 print("Not Checking" + Minutes8);
             }
         }
-        if (Boolian8 == true)
+        if (coinDue8 == true)
         {
             int i = 9;
-            GameObject coin23 = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.x, GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.y, 0), Quaternion.identity);
-            coin23.transform.parent = GameObject.Find("PanelUpper").transform;
-            coin23.SetActive(true);
-            UnicornEarnings unicornEarnings7 = new UnicornEarnings();
-            unicornEarnings7.YoutubeEarning = 1;
+            GameObject coin = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.x, GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.y, 0), Quaternion.identity);
+            coin.transform.parent = GameObject.Find("PanelUpper").transform;
+            coin.SetActive(true);
+            UnicornEarnings unicornEarnings = new UnicornEarnings();
+            unicornEarnings.YoutubeEarning = 1;
             UpdateYoutubeEarning();
-            Boolian8 = false;
+            coinDue8 = false;
             print("Shift");
         }
         print("Not Checking" + PlayerPrefs.GetInt("Minute8"));
@@ -1131,7 +1131,7 @@ public class LoadRawImages_Mob : MonoBehaviour
             int Minutes8 = (int)(DateTimes8.Ticks / TimeSpan.TicksPerMinute);
             if (PlayerPrefs.GetInt("Minute8") < Minutes8)
             {
-                countTillBoolian8 = 0;
+                tapCount8 = 0;
                 PlayerPrefs.SetInt("Minute8Processing", 0);
                 print("Minutes Complete Please Proceed");
                 housesSelection[8].SetActive(false);
@@ -1163,17 +1163,17 @@ public class LoadRawImages_Mob : MonoBehaviour
                 System.DateTime DateTimes9 = System.DateTime.Now;
                 int Minutes9 = (int)(DateTimes9.Ticks / TimeSpan.TicksPerMinute);
 
-                if (countTillBoolian9 < 50)
+                if (tapCount9 < 50)
                 {
-                    Boolian9 = true;
-                    countTillBoolian9++;
+                    coinDue9 = true;
+                    tapCount9++;
                     int newMinutes = Minutes9 + 1;
                     print("Counting");
                     PlayerPrefs.SetInt("Minute9", newMinutes);
                 }
-                else if (countTillBoolian9 >= 50)
+                else if (tapCount9 >= 50)
                 {
-                    if (Boolian8 == true)
+                    if (coinDue8 == true)
                     {
                         int newMinutes = Minutes9 + 1;
                         PlayerPrefs.SetInt("Minute9", newMinutes);
@@ -1184,7 +1184,7 @@ public class LoadRawImages_Mob : MonoBehaviour
                     if (PlayerPrefs.GetInt("Minute9") < Minutes9)
                     {
                         print("Not Checking");
-                        countTillBoolian9 = 0;
+                        tapCount9 = 0;
                     }
                     else
                     {
@@ -1199,16 +1199,16 @@ public class LoadRawImages_Mob : MonoBehaviour
                 print("Not Checking" + Minutes9);
             }
         }
-        if (Boolian9 == true)
+        if (coinDue9 == true)
         {
             int i = 10;
-            GameObject coin23 = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.x, GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.y, 0), Quaternion.identity);
-            coin23.transform.parent = GameObject.Find("PanelUpper").transform;
-            coin23.SetActive(true);
-            UnicornEarnings unicornEarnings7 = new UnicornEarnings();
-            unicornEarnings7.YoutubeEarning = 1;
+            GameObject coin = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.x, GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.y, 0), Quaternion.identity);
+            coin.transform.parent = GameObject.Find("PanelUpper").transform;
+            coin.SetActive(true);
+            UnicornEarnings unicornEarnings = new UnicornEarnings();
+            unicornEarnings.YoutubeEarning = 1;
             UpdateYoutubeEarning();
-            Boolian9 = false;
+            coinDue9 = false;
             print("Shift");
         }
         print("Not Checking" + PlayerPrefs.GetInt("Minute9"));
@@ -1226,7 +1226,7 @@ public class LoadRawImages_Mob : MonoBehaviour
             int Minutes9 = (int)(DateTimes9.Ticks / TimeSpan.TicksPerMinute);
             if (PlayerPrefs.GetInt("Minute9") < Minutes9)
             {
-                countTillBoolian9 = 0;
+                tapCount9 = 0;
                 PlayerPrefs.SetInt("Minute9Processing", 0);
                 print("Minutes Complete Please Proceed");
                 housesSelection[9].SetActive(false);
