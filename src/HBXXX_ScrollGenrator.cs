@@ -43,7 +43,7 @@ public class HBXXX_ScrollGenrator : MonoBehaviour {
                 Button templat_btn = obj.GetComponent<Button>();
                 // Every button is named after the first sprite plus its index, for example
                 // "Sprinkles3" for the third.
-                obj.name = ItemImageList[0].name + string.Empty + index;
+                obj.name = ItemImageList[0].name + index;
                 // Copied so each listener captures its own index rather than the shared field's
                 // final value.
                 int temp = index;

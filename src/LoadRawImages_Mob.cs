@@ -65,8 +65,8 @@ public class LoadRawImages_Mob : MonoBehaviour
         // Total earnings are read through a new instance, so the value is held outside this
         // component.
         UnicornEarnings unicornEarnings = new UnicornEarnings();
-        GameObject.Find("TotalEaringText").GetComponent<Text>().text = string.Concat("$" + unicornEarnings.TotalEarning);
-        print(string.Empty + unicornEarnings.YoutubeEarning);
+        GameObject.Find("TotalEaringText").GetComponent<Text>().text = "$" + unicornEarnings.TotalEarning;
+        print(unicornEarnings.YoutubeEarning);
         UpdateYoutubeEarning();
         // Resumes a video 1 cooldown persisted from an earlier session, without counting a tap.
         if (PlayerPrefs.GetInt("Minute1Processing") == 1)
@@ -118,7 +118,7 @@ public class LoadRawImages_Mob : MonoBehaviour
             ArrayIndexIs = 0;
             // The saved caption is put into the field before the PathNSet call, because that call
             // writes the field's text back to the same key.
-            mainInputField[ArrayIndexIs].text = string.Empty + PlayerPrefs.GetString("MYText1");
+            mainInputField[ArrayIndexIs].text = PlayerPrefs.GetString("MYText1");
             WriteImageToDecorate(ImageNoIs1, TextureArray[0], RawhousesSelection[0]);
             // Full white tint shows the loaded picture with its own colours.
             RawhousesSelection[0].GetComponent<RawImage>().color = new Color(1, 1, 1);
@@ -129,7 +129,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         if (File.Exists(ImageNoIs2))
         {
             ArrayIndexIs = 1;
-            mainInputField[ArrayIndexIs].text = string.Empty + PlayerPrefs.GetString("MYText2");
+            mainInputField[ArrayIndexIs].text = PlayerPrefs.GetString("MYText2");
             WriteImageToDecorate(ImageNoIs2, TextureArray[1], RawhousesSelection[1]);
             RawhousesSelection[1].GetComponent<RawImage>().enabled = true;
             RawhousesSelection[1].GetComponent<RawImage>().color = new Color(1, 1, 1);
@@ -139,7 +139,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         if (File.Exists(ImageNoIs3))
         {
             ArrayIndexIs = 2;
-            mainInputField[ArrayIndexIs].text = string.Empty + PlayerPrefs.GetString("MYText3");
+            mainInputField[ArrayIndexIs].text = PlayerPrefs.GetString("MYText3");
             WriteImageToDecorate(ImageNoIs3, TextureArray[2], RawhousesSelection[2]);
             RawhousesSelection[2].GetComponent<RawImage>().enabled = true;
             RawhousesSelection[2].GetComponent<RawImage>().color = new Color(1, 1, 1);
@@ -149,7 +149,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         if (File.Exists(ImageNoIs4))
         {
             ArrayIndexIs = 3;
-            mainInputField[ArrayIndexIs].text = string.Empty + PlayerPrefs.GetString("MYText4");
+            mainInputField[ArrayIndexIs].text = PlayerPrefs.GetString("MYText4");
             WriteImageToDecorate(ImageNoIs4, TextureArray[ArrayIndexIs], RawhousesSelection[ArrayIndexIs]);
             RawhousesSelection[ArrayIndexIs].GetComponent<RawImage>().enabled = true;
             RawhousesSelection[ArrayIndexIs].GetComponent<RawImage>().color = new Color(1, 1, 1);
@@ -159,7 +159,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         if (File.Exists(ImageNoIs5))
         {
             ArrayIndexIs = 4;
-            mainInputField[ArrayIndexIs].text = string.Empty + PlayerPrefs.GetString("MYText5");
+            mainInputField[ArrayIndexIs].text = PlayerPrefs.GetString("MYText5");
             WriteImageToDecorate(ImageNoIs5, TextureArray[ArrayIndexIs], RawhousesSelection[ArrayIndexIs]);
             RawhousesSelection[ArrayIndexIs].GetComponent<RawImage>().enabled = true;
             RawhousesSelection[ArrayIndexIs].GetComponent<RawImage>().color = new Color(1, 1, 1);
@@ -169,7 +169,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         if (File.Exists(ImageNoIs6))
         {
             ArrayIndexIs = 5;
-            mainInputField[ArrayIndexIs].text = string.Empty + PlayerPrefs.GetString("MYText6");
+            mainInputField[ArrayIndexIs].text = PlayerPrefs.GetString("MYText6");
             WriteImageToDecorate(ImageNoIs6, TextureArray[ArrayIndexIs], RawhousesSelection[ArrayIndexIs]);
             RawhousesSelection[ArrayIndexIs].GetComponent<RawImage>().enabled = true;
             RawhousesSelection[ArrayIndexIs].GetComponent<RawImage>().color = new Color(1, 1, 1);
@@ -179,7 +179,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         if (File.Exists(ImageNoIs7))
         {
             ArrayIndexIs = 6;
-            mainInputField[ArrayIndexIs].text = string.Empty + PlayerPrefs.GetString("MYText7");
+            mainInputField[ArrayIndexIs].text = PlayerPrefs.GetString("MYText7");
             WriteImageToDecorate(ImageNoIs7, TextureArray[ArrayIndexIs], RawhousesSelection[ArrayIndexIs]);
             RawhousesSelection[ArrayIndexIs].GetComponent<RawImage>().enabled = true;
             RawhousesSelection[ArrayIndexIs].GetComponent<RawImage>().color = new Color(1, 1, 1);
@@ -190,7 +190,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         if (File.Exists(ImageNoIs8))
         {
             ArrayIndexIs = 7;
-            mainInputField[ArrayIndexIs].text = string.Empty + PlayerPrefs.GetString("MYText8");
+            mainInputField[ArrayIndexIs].text = PlayerPrefs.GetString("MYText8");
             WriteImageToDecorate(ImageNoIs8, TextureArray[ArrayIndexIs], RawhousesSelection[ArrayIndexIs]);
             RawhousesSelection[ArrayIndexIs].GetComponent<RawImage>().enabled = true;
             RawhousesSelection[ArrayIndexIs].GetComponent<RawImage>().color = new Color(1, 1, 1);
@@ -200,7 +200,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         if (File.Exists(ImageNoIs9))
         {
             ArrayIndexIs = 8;
-            mainInputField[ArrayIndexIs].text = string.Empty + PlayerPrefs.GetString("MYText9");
+            mainInputField[ArrayIndexIs].text = PlayerPrefs.GetString("MYText9");
             WriteImageToDecorate(ImageNoIs9, TextureArray[ArrayIndexIs], RawhousesSelection[ArrayIndexIs]);
             RawhousesSelection[ArrayIndexIs].GetComponent<RawImage>().enabled = true;
             RawhousesSelection[ArrayIndexIs].GetComponent<RawImage>().color = new Color(1, 1, 1);
@@ -210,7 +210,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         if (File.Exists(ImageNoIs10))
         {
             ArrayIndexIs = 9;
-            mainInputField[ArrayIndexIs].text = string.Empty + PlayerPrefs.GetString("MYText10");
+            mainInputField[ArrayIndexIs].text = PlayerPrefs.GetString("MYText10");
             WriteImageToDecorate(ImageNoIs10, TextureArray[ArrayIndexIs], RawhousesSelection[ArrayIndexIs]);
             RawhousesSelection[ArrayIndexIs].GetComponent<RawImage>().enabled = true;
             RawhousesSelection[ArrayIndexIs].GetComponent<RawImage>().color = new Color(1, 1, 1);
@@ -244,7 +244,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         print("Text Updated");
         PlayerPrefs.SetString("MYText1", mainInputField[0].text);
         // Reading the value back shows the field exactly what was stored.
-        mainInputField[0].text = string.Empty + PlayerPrefs.GetString("MYText1");
+        mainInputField[0].text = PlayerPrefs.GetString("MYText1");
         PlayerPrefs.SetInt("SubmitButton" + i, 2);
         SubmitButtonStatus();
     }
@@ -254,7 +254,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         int i = 1;
         print("Text Updated");
         PlayerPrefs.SetString("MYText2", mainInputField[i].text);
-        mainInputField[i].text = string.Empty + PlayerPrefs.GetString("MYText2");
+        mainInputField[i].text = PlayerPrefs.GetString("MYText2");
         // Shows the hint child of this slot's entry in housesSelection.
         housesSelection[i].transform.GetChild(0).gameObject.SetActive(true);
         PlayerPrefs.SetInt("SubmitButton" + i, 2);
@@ -266,7 +266,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         int i = 2;
         print("Text Updated");
         PlayerPrefs.SetString("MYText3", mainInputField[i].text);
-        mainInputField[i].text = string.Empty + PlayerPrefs.GetString("MYText3");
+        mainInputField[i].text = PlayerPrefs.GetString("MYText3");
         housesSelection[i].transform.GetChild(0).gameObject.SetActive(true);
         PlayerPrefs.SetInt("SubmitButton" + i, 2);
         SubmitButtonStatus();
@@ -277,7 +277,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         int i = 3;
         print("Text Updated");
         PlayerPrefs.SetString("MYText4", mainInputField[i].text);
-        mainInputField[i].text = string.Empty + PlayerPrefs.GetString("MYText4");
+        mainInputField[i].text = PlayerPrefs.GetString("MYText4");
         housesSelection[i].transform.GetChild(0).gameObject.SetActive(true);
         PlayerPrefs.SetInt("SubmitButton" + i, 2);
         SubmitButtonStatus();
@@ -288,7 +288,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         int i = 4;
         print("Text Updated");
         PlayerPrefs.SetString("MYText5", mainInputField[i].text);
-        mainInputField[i].text = string.Empty + PlayerPrefs.GetString("MYText5");
+        mainInputField[i].text = PlayerPrefs.GetString("MYText5");
         housesSelection[i].transform.GetChild(0).gameObject.SetActive(true);
         PlayerPrefs.SetInt("SubmitButton" + i, 2);
         SubmitButtonStatus();
@@ -299,7 +299,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         int i = 5;
         print("Text Updated");
         PlayerPrefs.SetString("MYText6", mainInputField[i].text);
-        mainInputField[i].text = string.Empty + PlayerPrefs.GetString("MYText6");
+        mainInputField[i].text = PlayerPrefs.GetString("MYText6");
         housesSelection[i].transform.GetChild(0).gameObject.SetActive(true);
         PlayerPrefs.SetInt("SubmitButton" + i, 2);
         SubmitButtonStatus();
@@ -310,7 +310,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         int i = 6;
         print("Text Updated");
         PlayerPrefs.SetString("MYText7", mainInputField[i].text);
-        mainInputField[i].text = string.Empty + PlayerPrefs.GetString("MYText7");
+        mainInputField[i].text = PlayerPrefs.GetString("MYText7");
         housesSelection[i].transform.GetChild(0).gameObject.SetActive(true);
         PlayerPrefs.SetInt("SubmitButton" + i, 2);
         SubmitButtonStatus();
@@ -321,7 +321,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         int i = 7;
         print("Text Updated");
         PlayerPrefs.SetString("MYText8", mainInputField[i].text);
-        mainInputField[i].text = string.Empty + PlayerPrefs.GetString("MYText8");
+        mainInputField[i].text = PlayerPrefs.GetString("MYText8");
         housesSelection[i].transform.GetChild(0).gameObject.SetActive(true);
         PlayerPrefs.SetInt("SubmitButton" + i, 2);
         SubmitButtonStatus();
@@ -332,7 +332,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         int i = 8;
         print("Text Updated");
         PlayerPrefs.SetString("MYText9", mainInputField[i].text);
-        mainInputField[i].text = string.Empty + PlayerPrefs.GetString("MYText9");
+        mainInputField[i].text = PlayerPrefs.GetString("MYText9");
         housesSelection[i].transform.GetChild(0).gameObject.SetActive(true);
         PlayerPrefs.SetInt("SubmitButton" + i, 2);
         SubmitButtonStatus();
