@@ -14,8 +14,6 @@ public class ClickerTimeManager : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        System.DateTime dayTime = DateTime.Now;
-        int currentMinute = dayTime.Minute;
     }
 
     public void ClaimYoutubeEarnings()

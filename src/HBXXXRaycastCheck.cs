@@ -15,7 +15,6 @@ public class HBXXXRaycastCheck : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        int  count = 0;
     }
 
     void OnMouseDown()
@@ -26,9 +25,7 @@ public class HBXXXRaycastCheck : MonoBehaviour
     {
         if (Input.GetMouseButton(0))
         {
-            Ray ray;
-
-            ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+            Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 
             RaycastHit rch;
 
@@ -42,7 +39,7 @@ public class HBXXXRaycastCheck : MonoBehaviour
                 // screenPoint is never set, so z is 0; only x and y of the result are used.
                 offset = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z));
 
-                GameObject g = Instantiate(GameObject.Find("circle"), new Vector3(offset.x, offset.y, 0f), Quaternion.identity);
+                Instantiate(GameObject.Find("circle"), new Vector3(offset.x, offset.y, 0f), Quaternion.identity);
 
                 Debug.Log(rch.transform.gameObject.tag);
             }

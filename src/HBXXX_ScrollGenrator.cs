@@ -40,7 +40,6 @@ public class HBXXX_ScrollGenrator : MonoBehaviour {
                     obj.GetComponent<Image>().sprite = ItemImageList[index - 1];
                 }
                 obj.GetComponent<RectTransform>().localScale = Vector3.one;
-                Button templat_btn = obj.GetComponent<Button>();
                 // Every button is named after the first sprite plus its index, for example
                 // "Sprinkles3" for the third.
                 obj.name = ItemImageList[0].name + index;

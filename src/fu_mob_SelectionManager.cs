@@ -181,7 +181,6 @@ public class fu_mob_SelectionManager : MonoBehaviour
         if (isGoForward)
         {
             Debug.Log(GameObject.Find("BGCanvas (4)/Panel/HorizontalBar/Container/Parent").GetComponent<RectTransform>().anchoredPosition.x);
-            GameObject background = GameObject.Find("BGCanvas (4)/Panel/HorizontalBar/Container/Parent").gameObject;
             GameObject scrollbar = GameObject.Find("SelectionScrollbar");
             // Scale X of 1 faces forward and -1 faces back. The tween is restarted every frame
             // while the button is held.
@@ -206,7 +205,7 @@ public class fu_mob_SelectionManager : MonoBehaviour
 
         if (isGoRewind)
         {
-            GameObject background = GameObject.Find("BGCanvas (4)/Panel/HorizontalBar/Container/Parent").gameObject;
+            GameObject background = GameObject.Find("BGCanvas (4)/Panel/HorizontalBar/Container/Parent");
             GameObject scrollbar = GameObject.Find("SelectionScrollbar");
             Debug.Log(GameObject.Find("BGCanvas (4)/Panel/HorizontalBar/Container/Parent").GetComponent<RectTransform>().anchoredPosition.x);
             scrollbar.GetComponent<Scrollbar>().value = scrollbar.GetComponent<Scrollbar>().value - 0.0014285714f;

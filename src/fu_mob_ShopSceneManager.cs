@@ -260,8 +260,7 @@ public class fu_mob_ShopSceneManager : MonoBehaviour
 
         // MainModule is a struct that writes through to its particle system, so setting startColor
         // on the copy changes the bottle's particles.
-        ParticleSystem.MainModule settings = new ParticleSystem.MainModule();
-        settings = colorObj.transform.GetChild(0).GetComponent<ParticleSystem>().main;
+        ParticleSystem.MainModule settings = colorObj.transform.GetChild(0).GetComponent<ParticleSystem>().main;
 
         // The particle colour is chosen by the bottle's object name. The order of
         // bottleParticlesColors must be Blue, Green, Pink, Purple, Red, Yellow; an unknown name
