@@ -48,9 +48,9 @@ public class DonutFryingScene : MonoBehaviour
         GameObject.Find("Donut").transform.DOMove(new Vector3(-3f, 1.59f, 0), 0.5f, false).SetDelay(1f);
 
 
-        GameObject.Find("Donut").transform.GetChild(2).gameObject.transform.DOMoveX(-21.47f, 0.5f, false).SetDelay(2f);
+        GameObject.Find("Donut").transform.GetChild(2).DOMoveX(-21.47f, 0.5f, false).SetDelay(2f);
 
-        GameObject.Find("Donut").transform.GetChild(3).gameObject.transform.DOMoveX(21.47f, 0.5f, false).SetDelay(2f);
+        GameObject.Find("Donut").transform.GetChild(3).DOMoveX(21.47f, 0.5f, false).SetDelay(2f);
 
 
 
@@ -63,7 +63,7 @@ public class DonutFryingScene : MonoBehaviour
     void MovePlateWithDonut()
     {
         // The donut is parented first so it travels with the plate.
-        GameObject.Find("Donut").transform.transform.parent = GameObject.Find("Plate").transform;
+        GameObject.Find("Donut").transform.parent = GameObject.Find("Plate").transform;
         GameObject.Find("Plate").transform.DOMoveX(0, 0.5f, false);
         Destroy(GameObject.Find("Particle System (1)"));
         GameObject.Find("NextButton").transform.DOMoveX(0f, 0.5f, false).SetDelay(0.5f);

@@ -427,7 +427,7 @@ public class LoadRawImages_Mob : MonoBehaviour
             // Copies the hidden coin template at its own x and y with z forced to 0. It is then
             // put back under PanelUpper and activated so the copy is visible while the template
             // stays hidden.
-            GameObject coin = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(2).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(2).gameObject.transform.position.x, GameObject.Find("PanelUpper").transform.GetChild(2).gameObject.transform.position.y, 0), Quaternion.identity);
+            GameObject coin = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(2).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(2).position.x, GameObject.Find("PanelUpper").transform.GetChild(2).position.y, 0), Quaternion.identity);
             coin.transform.parent = GameObject.Find("PanelUpper").transform;
             coin.SetActive(true);
             // The earning value is set through a new instance, and UpdateYoutubeEarning reads it
@@ -533,7 +533,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         if (coinDue2 == true)
         {
             int i = 3;
-            GameObject coin = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.x, GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.y, 0), Quaternion.identity);
+            GameObject coin = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(i).position.x, GameObject.Find("PanelUpper").transform.GetChild(i).position.y, 0), Quaternion.identity);
             coin.transform.parent = GameObject.Find("PanelUpper").transform;
             coin.SetActive(true);
             UnicornEarnings unicornEarnings = new UnicornEarnings();
@@ -629,7 +629,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         if (coinDue3 == true)
         {
             int i = 4;
-            GameObject coin = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.x, GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.y, 0), Quaternion.identity);
+            GameObject coin = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(i).position.x, GameObject.Find("PanelUpper").transform.GetChild(i).position.y, 0), Quaternion.identity);
             coin.transform.parent = GameObject.Find("PanelUpper").transform;
             coin.SetActive(true);
             UnicornEarnings unicornEarnings = new UnicornEarnings();
@@ -724,7 +724,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         if (coinDue4 == true)
         {
             int i = 5;
-            GameObject coin = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.x, GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.y, 0), Quaternion.identity);
+            GameObject coin = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(i).position.x, GameObject.Find("PanelUpper").transform.GetChild(i).position.y, 0), Quaternion.identity);
             coin.transform.parent = GameObject.Find("PanelUpper").transform;
             coin.SetActive(true);
             UnicornEarnings unicornEarnings = new UnicornEarnings();
@@ -821,7 +821,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         if (coinDue5 == true)
         {
             int i = 6;
-            GameObject coin = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.x, GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.y, 0), Quaternion.identity);
+            GameObject coin = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(i).position.x, GameObject.Find("PanelUpper").transform.GetChild(i).position.y, 0), Quaternion.identity);
             coin.transform.parent = GameObject.Find("PanelUpper").transform;
             coin.SetActive(true);
             UnicornEarnings unicornEarnings = new UnicornEarnings();
@@ -915,7 +915,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         if (coinDue6 == true)
         {
             int i = 7;
-            GameObject coin = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.x, GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.y, 0), Quaternion.identity);
+            GameObject coin = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(i).position.x, GameObject.Find("PanelUpper").transform.GetChild(i).position.y, 0), Quaternion.identity);
             coin.transform.parent = GameObject.Find("PanelUpper").transform;
             coin.SetActive(true);
             UnicornEarnings unicornEarnings = new UnicornEarnings();
@@ -1012,7 +1012,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         if (coinDue7 == true)
         {
             int i = 8;
-            GameObject coin = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.x, GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.y, 0), Quaternion.identity);
+            GameObject coin = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(i).position.x, GameObject.Find("PanelUpper").transform.GetChild(i).position.y, 0), Quaternion.identity);
             coin.transform.parent = GameObject.Find("PanelUpper").transform;
             coin.SetActive(true);
             UnicornEarnings unicornEarnings = new UnicornEarnings();
@@ -1107,7 +1107,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         if (coinDue8 == true)
         {
             int i = 9;
-            GameObject coin = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.x, GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.y, 0), Quaternion.identity);
+            GameObject coin = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(i).position.x, GameObject.Find("PanelUpper").transform.GetChild(i).position.y, 0), Quaternion.identity);
             coin.transform.parent = GameObject.Find("PanelUpper").transform;
             coin.SetActive(true);
             UnicornEarnings unicornEarnings = new UnicornEarnings();
@@ -1202,7 +1202,7 @@ public class LoadRawImages_Mob : MonoBehaviour
         if (coinDue9 == true)
         {
             int i = 10;
-            GameObject coin = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.x, GameObject.Find("PanelUpper").transform.GetChild(i).gameObject.transform.position.y, 0), Quaternion.identity);
+            GameObject coin = Instantiate(GameObject.Find("PanelUpper").transform.GetChild(i).gameObject, new Vector3(GameObject.Find("PanelUpper").transform.GetChild(i).position.x, GameObject.Find("PanelUpper").transform.GetChild(i).position.y, 0), Quaternion.identity);
             coin.transform.parent = GameObject.Find("PanelUpper").transform;
             coin.SetActive(true);
             UnicornEarnings unicornEarnings = new UnicornEarnings();

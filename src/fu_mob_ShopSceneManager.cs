@@ -101,7 +101,7 @@ public class fu_mob_ShopSceneManager : MonoBehaviour
             shapeInex = obj.shape; 
             currFood = obj.whatfood.ToString();
 
-            if (currFood.ToString() == "bareeto")
+            if (currFood == "bareeto")
             {
                 GameObject hintObj = Instantiate(bareetoHintPrefab);
                 currPopupHintGameObj = hintObj;
@@ -117,7 +117,7 @@ public class fu_mob_ShopSceneManager : MonoBehaviour
                 hintObj.transform.Find("Bareeto").GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("fu_mob_Resources/Bareetos/"+ colorName +"/"+ 7);
 
             }
-            else if (currFood.ToString() == "cottoncandy")
+            else if (currFood == "cottoncandy")
             {
                 GameObject hintObj = Instantiate(cottonCandyHintPrefab);
                 currPopupHintGameObj = hintObj;
@@ -177,7 +177,7 @@ public class fu_mob_ShopSceneManager : MonoBehaviour
                     }
                 }
             }
-            else if (currFood.ToString() == "both")
+            else if (currFood == "both")
             {
 
             }
@@ -328,7 +328,7 @@ public class fu_mob_ShopSceneManager : MonoBehaviour
         obj.transform.GetChild(0).GetComponent<Animator>().SetTrigger("PlayMachineAnim");
         StartCoroutine(Co_OnClickStartMachine(obj));
         GameObject.Find("HandHintMachine").GetComponent<HandHint>().HideClickHint();
-        GameObject.Find("MachineParent").transform.GetChild(1).transform.DOLocalRotate(new Vector3(0,0,-40), 0.5f); ;
+        GameObject.Find("MachineParent").transform.GetChild(1).DOLocalRotate(new Vector3(0,0,-40), 0.5f);
     }
 
     /// <summary>
@@ -337,25 +337,25 @@ public class fu_mob_ShopSceneManager : MonoBehaviour
     /// </summary>
     IEnumerator Co_OnClickStartMachine(GameObject obj)
     {
-        currConeGameObj.transform.GetChild(1).transform.GetComponent<SpriteRenderer>().DOColor(new Color(1f, 1f, 1f, 1f),5);
+        currConeGameObj.transform.GetChild(1).GetComponent<SpriteRenderer>().DOColor(new Color(1f, 1f, 1f, 1f),5);
         yield return new WaitForSeconds(5f);
 
         obj.transform.GetChild(0).GetComponent<Animator>().enabled = false;
-        GameObject.Find("MachineParent").transform.GetChild(1).transform.DOLocalRotate(new Vector3(0, 0, 0), 0.5f);
+        GameObject.Find("MachineParent").transform.GetChild(1).DOLocalRotate(new Vector3(0, 0, 0), 0.5f);
         // The cone's Animator is destroyed rather than disabled, so later DOTween moves and
         // rotations on the cone are not overwritten by the animation.
         Destroy(currConeGameObj.GetComponent<Animator>());
-        Debug.Log(currFood.ToString());
-        if (currFood.ToString() == "bareeto")
+        Debug.Log(currFood);
+        if (currFood == "bareeto")
         {
             trayParent.GetComponent<Animator>().enabled = true;
             GameObject.Find("TrayParent").GetComponent<Animator>().SetTrigger("playTrayAnim");
         }
-        else if (currFood.ToString() == "cottoncandy")
+        else if (currFood == "cottoncandy")
         {
             activateMold(shapeParents, shapeInex);
         }
-        else if (currFood.ToString() == "both")
+        else if (currFood == "both")
         {
 
         }
@@ -447,7 +447,7 @@ public class fu_mob_ShopSceneManager : MonoBehaviour
     {
         Destroy(currConeGameObj);
         Destroy(currPopupHintGameObj);
-        if (currFood.ToString() == "bareeto")
+        if (currFood == "bareeto")
         {
             string bareetoColor = currColorGameObj.transform.GetChild(1).GetComponent<SpriteRenderer>().sprite.name;
             // A wrap is checked by colour only, while cotton candy must match colour, mold and
@@ -464,7 +464,7 @@ public class fu_mob_ShopSceneManager : MonoBehaviour
             }
             Destroy(currBareetoGameObj);
         }
-        else if (currFood.ToString() == "cottoncandy")
+        else if (currFood == "cottoncandy")
         {
             string moldName = currMoldGameObj.transform.GetChild(0).GetComponent<SpriteRenderer>().sprite.name;
             string colorModelname = currColorGameObj.transform.GetChild(1).GetComponent<SpriteRenderer>().sprite.name;
@@ -483,7 +483,7 @@ public class fu_mob_ShopSceneManager : MonoBehaviour
             }
             Destroy(currMoldGameObj);
         }
-        else if (currFood.ToString() == "both")
+        else if (currFood == "both")
         {
 
         }
@@ -501,7 +501,7 @@ public class fu_mob_ShopSceneManager : MonoBehaviour
     /// </summary>
     public void CottonToMoldCompleted(GameObject obj)
     {
-        if(currFood.ToString() == "bareeto")
+        if(currFood == "bareeto")
         {
             Destroy(currConeGameObj);
             GameObject bareetoObj = Instantiate(bareetoPrefab);
@@ -510,7 +510,7 @@ public class fu_mob_ShopSceneManager : MonoBehaviour
             GameObject.Find("HandHintSprinkles").GetComponent<HandHint>().ShowClickHint();
             activateClicks(sprinkleParent);
         }
-        else if (currFood.ToString() == "cottoncandy")
+        else if (currFood == "cottoncandy")
         {
             // The mold tilts +60 while the CottonShape tilts -60, so the shape stays upright while
             // it moves onto the cone. The per-shape offsets below put each shape on the cone top.
@@ -537,7 +537,7 @@ public class fu_mob_ShopSceneManager : MonoBehaviour
             obj.GetComponent<ButtonClick>().enabled = true;
             Debug.Log("1");
         }
-        else if (currFood.ToString() == "both")
+        else if (currFood == "both")
         {
 
         }
@@ -693,7 +693,7 @@ public class fu_mob_ShopSceneManager : MonoBehaviour
     /// </summary>
     private void DeliverCottonCandy()
     {
-        if (currFood.ToString() == "bareeto")
+        if (currFood == "bareeto")
         {
             currBareetoGameObj.GetComponent<DragTray>().oldPos = new Vector3(1.32f, -1.40f, 0);
             currBareetoGameObj.GetComponent<DragTray>().toopupPos = new Vector3(-0.25f, 1f, 0);
@@ -703,7 +703,7 @@ public class fu_mob_ShopSceneManager : MonoBehaviour
             currBareetoGameObj.GetComponent<DragTray>().InitiateObject();
             Debug.Log("DeliverBareeto");
         }
-        else if (currFood.ToString() == "cottoncandy")
+        else if (currFood == "cottoncandy")
         {
             currConeGameObj.GetComponent<DragTray>().oldPos = new Vector3(1.32f, -1.40f, 0);
             currConeGameObj.GetComponent<DragTray>().toopupPos = new Vector3(-0.25f, 1f ,0);
@@ -712,7 +712,7 @@ public class fu_mob_ShopSceneManager : MonoBehaviour
             currConeGameObj.GetComponent<DragTray>().InitiateObject();
             Debug.Log("DeliverCottonCandy");
         }
-        else if (currFood.ToString() == "both")
+        else if (currFood == "both")
         {
 
         }
