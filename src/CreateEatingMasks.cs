@@ -37,13 +37,12 @@ public class CreateEatingMasks : MonoBehaviour
                 // Eating reacts only to the press frame, so each tap places at most one bite mask.
                 if (Input.GetMouseButtonDown(0))
                 {
-                    var tempMousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-                    currentMousePosition = tempMousePosition;
+                    currentMousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
                     // Skips a press at the same world point as the last one, so repeated taps on
                     // one spot add no mask.
                     if (currentMousePosition != previousMousePosition)
                     {
-                        RaycastHit2D hit = Physics2D.Raycast(tempMousePosition, Vector2.zero);
+                        RaycastHit2D hit = Physics2D.Raycast(currentMousePosition, Vector2.zero);
                         if (hit.collider != null)
                         {
                             // Only the collider named exactly "EatingParent" takes bites; renaming
@@ -53,10 +52,10 @@ public class CreateEatingMasks : MonoBehaviour
                                 var currentPosition = new Vector3(hit.point.x, hit.point.y, 0);
                                 if (efxSounds)
                                     SoundManager.instance.PlaySingle(efxSounds);
-                                GameObject d1 = Instantiate(mask, currentPosition, Quaternion.identity);
+                                GameObject maskObject = Instantiate(mask, currentPosition, Quaternion.identity);
                                 maskingCount++;
                                 Debug.Log(maskingCount);
-                                d1.transform.SetParent(maskParent.transform);
+                                maskObject.transform.SetParent(maskParent.transform);
                                 // Completion fires once; MaskingCompleted then stops all input.
                                 if (maskingCount == totalMask)
                                 {
@@ -78,11 +77,10 @@ public class CreateEatingMasks : MonoBehaviour
                 // position along a drag.
                 if (Input.GetMouseButton(0))
                 {
-                    var tempMousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-                    currentMousePosition = tempMousePosition;
+                    currentMousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
                     if (currentMousePosition != previousMousePosition)
                     {
-                        RaycastHit2D hit = Physics2D.Raycast(tempMousePosition, Vector2.zero);
+                        RaycastHit2D hit = Physics2D.Raycast(currentMousePosition, Vector2.zero);
 
                         // Any collider counts here, including masks already placed, so drags over
                         // earlier masks still add to the count.
@@ -95,9 +93,9 @@ public class CreateEatingMasks : MonoBehaviour
                             {
                                 hint.GetComponent<HandHint>().HideSwipeHint();
                             }
-                            GameObject d1 = Instantiate(mask, currentPosition, Quaternion.identity);
+                            GameObject maskObject = Instantiate(mask, currentPosition, Quaternion.identity);
                             maskingCount++;
-                            d1.transform.SetParent(maskParent.transform);
+                            maskObject.transform.SetParent(maskParent.transform);
                             if (maskingCount == totalMask)
                             {
                                 Debug.Log("Masking Complted");
@@ -113,8 +111,7 @@ public class CreateEatingMasks : MonoBehaviour
             {
                 if (Input.GetMouseButton(0))
                 {
-                    var tempMousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-                    currentMousePosition = tempMousePosition;
+                    currentMousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
                     if (currentMousePosition != previousMousePosition)
                     {
@@ -136,10 +133,10 @@ public class CreateEatingMasks : MonoBehaviour
                             {
                                 hint.GetComponent<HandHint>().HideSwipeHint();
                             }
-                            GameObject d1 = Instantiate(mask, currentPosition, Quaternion.identity);
+                            GameObject maskObject = Instantiate(mask, currentPosition, Quaternion.identity);
                             // PeelingTool masks are not counted and never trigger
                             // MaskingCompleted.
-                            d1.transform.SetParent(maskParent.transform);
+                            maskObject.transform.SetParent(maskParent.transform);
 
                         }
                     }

@@ -33,17 +33,16 @@ public class CreatePeelingMasks : MonoBehaviour
         {
             if (Input.GetMouseButton(0) && !isLevelCompleted)
             {
-                var tempMousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-                currentMousePosition = tempMousePosition;
+                currentMousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
                 if (currentMousePosition != previousMousePosition)
                 {
-                    RaycastHit2D hit = Physics2D.Raycast(tempMousePosition, Vector2.zero);
+                    RaycastHit2D hit = Physics2D.Raycast(currentMousePosition, Vector2.zero);
 
                     if (hit != null && hit.collider != null)
                     {
                         Debug.Log(hit.collider.name);
                         
-                        // Instantiated copies get the " (Clone)" suffix on the prefab name; this
+                        // Instantiated copies get the "(Clone)" suffix on the prefab name; this
                         // stops masks stacking and inflating the count.
                         if (hit.collider.name.Equals(mask.name + "(Clone)"))
                         {
@@ -60,9 +59,9 @@ public class CreatePeelingMasks : MonoBehaviour
                         {
                             handHint.GetComponent<HandHint>().HideSwipeHint();
                         }
-                        GameObject d1 = Instantiate(mask, currentPosition, Quaternion.identity);
+                        GameObject maskObject = Instantiate(mask, currentPosition, Quaternion.identity);
                         maskingCount++;
-                        d1.transform.SetParent(maskParent.transform);
+                        maskObject.transform.SetParent(maskParent.transform);
                         if (maskingCount == totalMask)
                         {
                             Debug.Log("Masking Complted");
@@ -78,8 +77,7 @@ public class CreatePeelingMasks : MonoBehaviour
         {
             if (Input.GetMouseButton(0))
             {
-                var tempMousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-                currentMousePosition = tempMousePosition;
+                currentMousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
                 if (currentMousePosition != previousMousePosition)
                 {
@@ -102,8 +100,8 @@ public class CreatePeelingMasks : MonoBehaviour
                             handHint.GetComponent<HandHint>().HideSwipeHint();
                         }
 
-                        GameObject d1 = Instantiate(mask, currentPosition, Quaternion.identity);
-                        d1.transform.SetParent(maskParent.transform);
+                        GameObject maskObject = Instantiate(mask, currentPosition, Quaternion.identity);
+                        maskObject.transform.SetParent(maskParent.transform);
                     }
                 }
 
