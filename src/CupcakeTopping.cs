@@ -105,15 +105,15 @@ public class CupcakeTopping : MonoBehaviour
         StartCoroutine(ZoomCamera());
     }
 
-    public void CreamTopping(int choco)
+    public void CreamTopping(int cream)
     {
         // The path is rewound before playing so a repeat choice replays from the start.
         GameObject.Find("Piping-Bag").GetComponent<DOTweenPath>().DORewind();
         GameObject.Find("Piping-Bag").GetComponent<DOTweenPath>().DOPlay();
        // The mask moves over 8 s; the button is turned back on only when this finishes.
        GameObject.Find("New Sprite Mask").transform.DOMoveY(6, 8).OnComplete(OnCompleteCream);
-        // choco starts at 1, so 1 selects cupcakeTopping[0].
-        GameObject.Find("Donut").GetComponent<SpriteRenderer>().sprite = cupcakeTopping[choco - 1];
+        // cream starts at 1, so 1 selects cupcakeTopping[0].
+        GameObject.Find("Donut").GetComponent<SpriteRenderer>().sprite = cupcakeTopping[cream - 1];
         UiPannels[1].SetActive(false);
         GameObject.Find("StarsParticles").GetComponent<ParticleSystem>().Play();
     }

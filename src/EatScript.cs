@@ -28,12 +28,12 @@ public class EatScript : MonoBehaviour
     public GameObject topping2;
 
     bool top1;
-    int topint;
+    int toppingIndex;
 
     int topCount;
 
     bool top2;
-    int topint2;
+    int toppingIndex2;
     int topCount2;
     
 
@@ -54,7 +54,7 @@ public class EatScript : MonoBehaviour
     public void ToppinSelect(int select)
     {
 
-        topint = select - 1;
+        toppingIndex = select - 1;
         top1 = true;
         Debug.Log("Started Bool");
         if (GameObject.Find("Click2"))
@@ -74,12 +74,12 @@ public class EatScript : MonoBehaviour
                 float xx = Random.Range(GameObject.Find("Donut").GetComponent<Renderer>().bounds.min.x, GameObject.Find("Donut").GetComponent<Renderer>().bounds.max.x);
                 float yy = Random.Range(GameObject.Find("Donut").GetComponent<Renderer>().bounds.min.y, GameObject.Find("Donut").GetComponent<Renderer>().bounds.max.y);
                 GameObject g = Instantiate(topping1, new Vector3(xx, yy, 0f), Quaternion.identity);
-                g.GetComponent<SpriteRenderer>().sprite = sprite1[topint];
-                float rr = Random.Range(45f, 350f);
+                g.GetComponent<SpriteRenderer>().sprite = sprite1[toppingIndex];
+                float angle = Random.Range(45f, 350f);
                 // Base toppings scale to 0.15..0.25, half the 0.3..0.5 range of the second set.
-                float prr = Random.Range(0.15f, 0.25f);
-                g.transform.DOScale(new Vector3(prr,prr,0.5f),0.2f).SetEase(Ease.OutBounce);
-                g.transform.DORotate(new Vector3(0, 0, rr), 0.3f).SetEase(Ease.InOutCirc);
+                float scale = Random.Range(0.15f, 0.25f);
+                g.transform.DOScale(new Vector3(scale,scale,0.5f),0.2f).SetEase(Ease.OutBounce);
+                g.transform.DORotate(new Vector3(0, 0, angle), 0.3f).SetEase(Ease.InOutCirc);
                 g.transform.parent = GameObject.Find("ToppingParent").transform;
                 g.GetComponent<SpriteRenderer>().sortingOrder = g.GetComponent<SpriteRenderer>().sortingOrder + 1;
 
@@ -124,7 +124,7 @@ public class EatScript : MonoBehaviour
     public void ToppinSelect2(int select)
     {
 
-        topint2 = select - 1;
+        toppingIndex2 = select - 1;
         top2 = true;
         Debug.Log("Started Bool");
         if (GameObject.Find("Click1"))
@@ -142,11 +142,11 @@ public class EatScript : MonoBehaviour
                 float xx = Random.Range(GameObject.Find("Donut").GetComponent<Renderer>().bounds.min.x +0.5f, GameObject.Find("Donut").GetComponent<Renderer>().bounds.max.x - 0.5f);
                 float yy = Random.Range(GameObject.Find("Donut").GetComponent<Renderer>().bounds.min.y + 0.5f, GameObject.Find("Donut").GetComponent<Renderer>().bounds.max.y - 0.5f);
                 GameObject g = Instantiate(topping2, new Vector3(xx, yy, 0f), Quaternion.identity);
-                g.GetComponent<SpriteRenderer>().sprite = sprite2[topint2];
-                float rr = Random.Range(45f, 350f);
-                float prr = Random.Range(0.3f, 0.5f);
-                g.transform.DOScale(new Vector3(prr, prr, 0.5f), 0.2f).SetEase(Ease.OutBounce);
-                g.transform.DORotate(new Vector3(0, 0, rr), 0.3f).SetEase(Ease.InOutCirc);
+                g.GetComponent<SpriteRenderer>().sprite = sprite2[toppingIndex2];
+                float angle = Random.Range(45f, 350f);
+                float scale = Random.Range(0.3f, 0.5f);
+                g.transform.DOScale(new Vector3(scale, scale, 0.5f), 0.2f).SetEase(Ease.OutBounce);
+                g.transform.DORotate(new Vector3(0, 0, angle), 0.3f).SetEase(Ease.InOutCirc);
                 g.transform.parent = GameObject.Find("ToppingParent").transform;
                 g.GetComponent<SpriteRenderer>().sortingOrder = g.GetComponent<SpriteRenderer>().sortingOrder + 1;
 

@@ -11,9 +11,9 @@ public class FrogController : MonoBehaviour
 
     public void SetDelayToPlayFrogAnim()
     {
-        float count = Random.Range(0.0f, 5.0f);
-        Debug.Log(count);
-        StartCoroutine(Co_SetDelayToPlayFrogAnim(count));
+        float delay = Random.Range(0.0f, 5.0f);
+        Debug.Log(delay);
+        StartCoroutine(Co_SetDelayToPlayFrogAnim(delay));
        
     }
 

@@ -237,7 +237,7 @@ public class HB_Drag_Item : MonoBehaviour , IPointerDownHandler
                 }
                 else
                 {
-                    MyElsePart();
+                    MissedDrop();
                 }
             }
 
@@ -262,7 +262,7 @@ public class HB_Drag_Item : MonoBehaviour , IPointerDownHandler
                 }
                 else
                 {
-                    MyElsePart();
+                    MissedDrop();
                 }
             }
         }                   
@@ -272,7 +272,7 @@ public class HB_Drag_Item : MonoBehaviour , IPointerDownHandler
     /// Missed drop: the item falls with gravity and spins once, then is destroyed after 1.5
     /// seconds.
     /// </summary>
-    private void MyElsePart()
+    private void MissedDrop()
     {
         move.AddComponent<Rigidbody>();
         move.GetComponent<Rigidbody>().AddForce(-transform.forward * 10);

@@ -25,10 +25,10 @@ public class MyUtilities
 		float randomX = Random.Range(minX, maxX);
 		float randomY = Random.Range(minY, maxY);
 		
-		Vector3 factor = new Vector3();
-		factor.x = randomX;
-		factor.y = randomY;
+		Vector3 position = new Vector3();
+		position.x = randomX;
+		position.y = randomY;
 				
-		return factor;
+		return position;
 	}
 }

@@ -28,10 +28,10 @@ public class afu_move_u : MonoBehaviour {
 		// becomes 2 s.
 		SpeedLag = (time - SpeedLag);
         // The scale tween on EmptyScale only serves as a timer for the log message.
-        GameObject.Find("EmptyScale").transform.DOScaleY(100f, SpeedLag).OnComplete(Metho);
+        GameObject.Find("EmptyScale").transform.DOScaleY(100f, SpeedLag).OnComplete(OnSpeedLagSet);
     }
 
-    void Metho()
+    void OnSpeedLagSet()
     {
         print("SpeedLagSet");
     }
