@@ -79,7 +79,7 @@ public class DragKnife : MonoBehaviour
             // corner to the TR corner in world x and y; touching an edge counts as outside.
             if ((gameObject.transform.position.x > bowlBL.transform.position.x) &&
                                 (gameObject.transform.position.y > bowlBL.transform.position.y) &&
-                                ((gameObject.transform.position.x < bowlTR.transform.position.x)) &&
+                                (gameObject.transform.position.x < bowlTR.transform.position.x) &&
                                 (gameObject.transform.position.y < bowlTR.transform.position.y))
             {
                 if (!string.IsNullOrEmpty(triggerName))

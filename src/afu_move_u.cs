@@ -26,7 +26,7 @@ public class afu_move_u : MonoBehaviour {
         body1.SetActive(false);
 		// This turns SpeedLag from an offset into a duration: with time 3 and SpeedLag 1, it
 		// becomes 2 s.
-		SpeedLag = (time - SpeedLag);
+		SpeedLag = time - SpeedLag;
         // The scale tween on EmptyScale only serves as a timer for the log message.
         GameObject.Find("EmptyScale").transform.DOScaleY(100f, SpeedLag).OnComplete(OnSpeedLagSet);
     }
@@ -94,7 +94,7 @@ public class afu_move_u : MonoBehaviour {
     {
         // This fires 0.4 s before the walk back ends, and the handle is enabled 0.1 s before
         // arrival.
-        yield return new WaitForSeconds((time - 0.4f));
+        yield return new WaitForSeconds(time - 0.4f);
         GameObject.Find("stck").GetComponent<SpriteRenderer>().sortingOrder = 0;
         GameObject.Find("machine_stick").GetComponent<SpriteRenderer>().sortingOrder = 13;
         yield return new WaitForSeconds(0.3f);
