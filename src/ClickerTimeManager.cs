@@ -38,10 +38,10 @@ public class ClickerTimeManager : MonoBehaviour
         yield return null;
         for (int i=0; i < 10; i++)
         {
-            GameObject Dollar1 = Instantiate(Dollar, new Vector3(Dollar.transform.position.x, Dollar.transform.position.y, 0), Quaternion.identity);
+            GameObject dollar = Instantiate(Dollar, new Vector3(Dollar.transform.position.x, Dollar.transform.position.y, 0), Quaternion.identity);
             // Parenting under PanelUpper puts the copies in that panel's hierarchy.
-            Dollar1.transform.parent = GameObject.Find("PanelUpper").transform;
-            Dollar1.SetActive(true);
+            dollar.transform.parent = GameObject.Find("PanelUpper").transform;
+            dollar.SetActive(true);
             Debug.Log("Generating");
             yield return new WaitForSeconds(0.15f);
         }
