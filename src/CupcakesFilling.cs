@@ -17,7 +17,8 @@ public class CupcakesFilling : MonoBehaviour
         // The grow tween calls CompleteFillCupcake when it ends.
         GameObject.Find("Before-Bake").transform.DOScale(new Vector3(1,1,1), 2.0f).OnComplete(CompleteFillCupcake);
 
-        // If the mould is already nearly full size, the finish runs now and kills the grow tweens.
+        // If the mould is already nearly full size, the finish runs now; the grow tweens carry on to
+        // full size.
         if (GameObject.Find("Before-Bake").transform.localScale.y > 0.95f)
         {
             CompleteFillCupcake();
@@ -26,8 +27,8 @@ public class CupcakesFilling : MonoBehaviour
 
     private void CompleteFillCupcake()
     {
-        // Kills the other grow tweens, started on earlier drag frames, so the finish runs once.
-        GameObject.Find("Before-Bake").transform.DOKill();
+        // The first finish removes the bag's drag, so the later calls return here and it runs once.
+        if (GameObject.Find("Piping-Brown").GetComponent<HBXXXDrag>() == null) return;
         // Removing the drag component stops the piping bag from being dragged once filling is
         // done.
         Destroy(GameObject.Find("Piping-Brown").GetComponent<HBXXXDrag>());

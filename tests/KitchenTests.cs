@@ -86,6 +86,19 @@ public class KitchenTests : EngineTest
     }
 
     [Fact]
+    public void J3_BagHeldOverTheMouldFillsItToFullSize()
+    {
+        Bakery();
+        Press(V(2, 3));
+        for (int i = 0; i < 300 && bag.GetComponent<HBXXXDrag>() != null; i++) Move(V(0, -2));
+        Assert.Null(bag.GetComponent<HBXXXDrag>());
+        Engine.Run(2f);
+        Near(Vector3.one, before.transform.localScale);
+        Assert.Equal(4f, next.transform.position.x, 3);
+        NoExceptions();
+    }
+
+    [Fact]
     public void J3_BagReleasedOutsideTheMouldStaysTiltedWhereDropped()
     {
         Bakery();
